@@ -199,7 +199,7 @@ namespace Timer
     /// </summary>
     private void FrmUnit_FormClosing(object sender, FormClosingEventArgs e)
     { // Terminating Timer
-      FrmMessageBox tMessageBox = new FrmMessageBox(this.Font, m_tLanguage, m_tOptions, this);
+      FrmMessageBox tMessageBox = new FrmMessageBox(this.Font, m_tLanguage, m_tOptions, this, false);
 
       m_tFormParent.m_bTerminateAllowed = true;
       // A pending terminate request without a response vetoes the close.
@@ -355,7 +355,7 @@ namespace Timer
     /// </summary>
     public bool LoadContent(string sFileName)
     { // Load and display a time file.
-      FrmMessageBox tMessageBox = new FrmMessageBox(this.Font, m_tLanguage, m_tOptions, this);
+      FrmMessageBox tMessageBox = new FrmMessageBox(this.Font, m_tLanguage, m_tOptions, this, false);
       FrmPassword tFormPassword = new FrmPassword(this.Font, m_tLanguage, m_tOptions);
       ClassTimerFile.TFIL_LOADSTATE eLoadState;
       string sError;
@@ -428,7 +428,7 @@ namespace Timer
     /// </summary>
     public bool SaveContent(string sFileName)
     { // Saving a timer file.
-      FrmMessageBox tMessageBox = new FrmMessageBox(this.Font, m_tLanguage, m_tOptions, this);
+      FrmMessageBox tMessageBox = new FrmMessageBox(this.Font, m_tLanguage, m_tOptions, this, false);
       string sError;
 
       m_tTimerFile.SetCharset(m_tOptions.GetCharsetEncodingName(m_tOptions.m_sCharset));
@@ -452,11 +452,11 @@ namespace Timer
     /// </summary>
     public bool ExportContentToCSV(string sFileName)
     { // Storing calculated data to a Comma Separated Values file.
-      FrmMessageBox tMessageBox = new FrmMessageBox(this.Font, m_tLanguage, m_tOptions, this);
+      FrmMessageBox tMessageBox = new FrmMessageBox(this.Font, m_tLanguage, m_tOptions, this, false);
       string sError;
 
       m_tTimerFile.SetCharset(m_tOptions.CheckCharset(m_tOptions.m_sCharset));
-      if (!m_tTimerFile.SaveTimerFileCSV(sFileName))
+      if (!m_tTimerFile.SaveTimerFileCSV(sFileName, new string[0], new string[0], m_bShowSalary))
       {
         sError = string.Format(m_sMSaveFailed, sFileName);
         tMessageBox.DoMessageBox(sError, FrmMessageBox.MessageBoxType.MBT_ERROR);
@@ -931,7 +931,7 @@ namespace Timer
     /// </summary>
     private void PerformDeleteDay()
     { // Clears a whole day
-      FrmMessageBox tMessageBox = new FrmMessageBox(this.Font, m_tLanguage, m_tOptions, this);
+      FrmMessageBox tMessageBox = new FrmMessageBox(this.Font, m_tLanguage, m_tOptions, this, false);
       FrmMessageBox.MessageBoxResult tResult = FrmMessageBox.MessageBoxResult.MBR_NONE;
       string[] saSelectedDates;
       string sDate = "", sConfirmation;
@@ -982,7 +982,7 @@ namespace Timer
     /// </summary>
     private bool PerformSaveChanges()
     { // Ask to save changed before closing
-      FrmMessageBox tMessageBox = new FrmMessageBox(this.Font, m_tLanguage, m_tOptions, this);
+      FrmMessageBox tMessageBox = new FrmMessageBox(this.Font, m_tLanguage, m_tOptions, this, false);
       string sMessage;
       FrmMessageBox.MessageBoxResult tResult;
 
@@ -1062,8 +1062,8 @@ namespace Timer
 
     private void PerformUpdateColors()
     { // Update ListView colors.
-      LisTime.ForeColor = m_tOptions.m_tForegroundColor;
-      LisTime.BackColor = m_tOptions.m_tBackgroundColor;
+      LisTime.ForeColor = m_tOptions.m_tFormColors.GetColor(ClassFormColors.ColorType.InputFont);
+      LisTime.BackColor = m_tOptions.m_tFormColors.GetColor(ClassFormColors.ColorType.Input);
     }
 
     /// <summary>
@@ -1223,8 +1223,8 @@ namespace Timer
       }
       if (tLabel.Text != ClassTimerFile.CTIM_ZERODEFAULT && tLabel.Text != "")
       {
-        if (tLabel.Text[0] == '-') { tLabel.BackColor = ClassOptions.TIMER_OVERTIME_COLOR_NEGATIVE; }
-        else { tLabel.BackColor = ClassOptions.TIMER_OVERTIME_COLOR; }
+        if (tLabel.Text[0] == '-') { tLabel.BackColor = ClassOptions.TIMER_COLOROVERTIME_NEGATIVE; }
+        else { tLabel.BackColor = ClassOptions.TIMER_COLOROVERTIME; }
       }
       else { tLabel.BackColor = Color.Transparent; }
     }
