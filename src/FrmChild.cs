@@ -676,9 +676,8 @@ namespace Timer
 
 		public void EnableSupervisorLock(bool bEnableLock)
 		{
-			if (PopTime.Visible != bEnableLock) {
-				PopTime.Visible		= !bEnableLock;
-				PopTime.Enabled		= PopTime.Visible;	// Accelerator keys
+			if (PopTime.Enabled == bEnableLock) {
+				PopTime.Enabled		= !bEnableLock;	// Popup and accelerator keys
 
 				// Only online files switch keys. Locking sets the supervisor key constant as
 				// password and the supervisor password as key, and unlocking clears both.
@@ -772,6 +771,9 @@ namespace Timer
 					break;
 				case ActionType.Refresh:
 					PerformRefresh();
+					break;
+				case ActionType.RefreshStartDate:
+					PerformRefreshStartDate();
 					break;
 				case ActionType.SetLanguage:
 					SetLanguage();
@@ -946,10 +948,10 @@ namespace Timer
 					CloseOnlineDialog();
 				}
 				FillListView();
+				m_bIsModified = true;
 				PerformUpdateTitles();
 				ResetAcknowledges();
 				m_tFormParent.UpdateMDIChildSettings(this);
-				m_bIsModified = true;
 			}
 			return bResult;
 		}
@@ -1396,7 +1398,7 @@ namespace Timer
 			} else {
 				LblDayWorkShouldBe.Text		= ClassTimerFile.CTIM_ZERODEFAULT;
 				LblDayBreakShouldBe.Text	= ClassTimerFile.CTIM_ZERODEFAULT;
-				LblDaySalaryValue.Text		= m_tTimerFile.FormatSalary(ClassTimerFile.CTIM_SALARYDEFAULT, m_tOptions.m_sSalaryFormat);
+				LblDaySalaryBase.Text		= m_tTimerFile.FormatSalary(ClassTimerFile.CTIM_SALARYDEFAULT, m_tOptions.m_sSalaryFormat);
 			}
 			CorrectOvertimes();
 		}
@@ -1762,7 +1764,7 @@ namespace Timer
 
 			for (int i = 0; i < LisTime.Items.Count; i++) {
 				if (LisTime.Items[i].Selected
-					&& (sTemp != LisTime.Items[i].SubItems[ClassOptions.TIMER_COL_DATE].Text))
+					&& (sTemp != m_tTimerFile.GetCell(0, i + 1)))
 				{
 					// The dates returned are the internal values from the file's column 0, in list
 					// order, not the formatted list texts.
@@ -1779,7 +1781,7 @@ namespace Timer
 			string sDate;
 			for (int i = 0; i < LisTime.Items.Count; i++)
 			{
-				sDate = LisTime.Items[i].SubItems[ClassOptions.TIMER_COL_DATE].Text;
+				sDate = m_tTimerFile.GetCell(0, i + 1);
 				LisTime.Items[i].Selected = false;
 				for (int j = 0; j < saDates.Length; j++) {
 					if (sDate == saDates[j]) {

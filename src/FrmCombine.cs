@@ -94,8 +94,9 @@ namespace Timer
                 bStop = true;
             if(bStop)
 				{tMessageBox.DoMessageBox(m_sMCombineFailed, FrmMessageBox.MessageBoxType.MBT_ERROR);
-				// BtnCombine has DialogResult OK, so a click would close the form anyway;
-				// returning here without closing is meant to keep the list for another try.
+				// BtnCombine's DialogResult OK is taken back, so the form stays open with the list
+				// for another try.
+				DialogResult = DialogResult.None;
 				return;
                 }
             Close();
