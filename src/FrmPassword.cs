@@ -191,6 +191,7 @@ namespace Timer
 
                 // Passwort übernehmen
                 EdtPassword.Text = tGenerator.GetPassword();
+                EdtConfirmation.Text = EdtPassword.Text;
             }
         }
 
