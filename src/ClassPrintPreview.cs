@@ -147,7 +147,7 @@ namespace Timer
             int iPages = 1; // Antal sidor som kommer att behövas skrivas ut, en sida kommer alltid att behövas skrivas ut
 
             // Går igenom alla rader
-            while (m_tDataTable.GetRows() > (iRow + CPPRV_LINECOUNT))
+            while (m_tDataTable.GetRows() - 1 > (iRow + CPPRV_LINECOUNT))
             {
                 iRow += CPPRV_LINECOUNT;
                 iPages++;
