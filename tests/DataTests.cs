@@ -5,6 +5,9 @@ using System.Text;
 using System.Threading;
 using Xunit;
 
+// Windows Forms under Mono is not thread-safe: the tests run one after another
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Timer.Tests
 {
     public class DataTests : IDisposable
