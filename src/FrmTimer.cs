@@ -96,8 +96,8 @@ namespace Timer
 			TmrRefresh_Tick(this, EventArgs.Empty);
 		}
 		// ----------------------------------------------------------------------
-		// WM_CLOSE reaches the children before the FormClosing of this window, so the round that
-		// asks every child runs here first; a cancel stops the close.
+		// On WM_CLOSE the framework asks the children before the FormClosing of this window (Mono
+		// even past a cancel), so the round that asks every child runs here first.
 
 		protected override void WndProc(ref Message m)
 		{
@@ -188,6 +188,7 @@ namespace Timer
 			if (m_bSupervisorLocked && tChild.IsOnlineFile()) {
 				tChild.EnableSupervisorLock(true);
 			}
+			tChild.FormClosed		+= new FormClosedEventHandler(Child_FormClosed);
 			tChild.WindowState		= FormWindowState.Maximized;
 			tChild.Show();
 			RefreshChild(tChild, false);
@@ -279,7 +280,6 @@ namespace Timer
 			return true;
 		}
 		// ----------------------------------------------------------------------
-
 		// Menus and status line follow the active child.
 
 		private void UpdateMenus()
@@ -317,6 +317,13 @@ namespace Timer
 			if (ActiveMdiChild is FrmChild) {
 				TabFiles.SelectedTab = ((FrmChild)ActiveMdiChild).m_tTabPage;
 			}
+			UpdateMenus();
+		}
+		// ----------------------------------------------------------------------
+		// Closing the last child activates no other one, so the menus follow here as well.
+
+		private void Child_FormClosed(object sender, FormClosedEventArgs e)
+		{
 			UpdateMenus();
 		}
 		// ----------------------------------------------------------------------
@@ -970,7 +977,7 @@ namespace Timer
 				new ToolStripSeparator(), MenActivateBreaks, MenRemoveIndividualSettings, new ToolStripSeparator(),
 				MenSetPassword, MenRemovePassword });
 			MenOnline.DropDownItems.AddRange(new ToolStripItem[] { MenBeginToday, MenBreakToday, MenContinueToday,
-				MenEndToday, new ToolStripSeparator(), MenSupervisorUnlock });
+				MenEndToday, MenSupervisorUnlock });
 			// 
 			// TabFiles
 			// 
