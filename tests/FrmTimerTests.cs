@@ -93,6 +93,21 @@ namespace Timer.Tests
         }
 
         [Fact]
+        public void ContinueOfChildMarksTitle()
+        {
+            FrmTimer tTimer = Start(NoMutex(), m_sMonth);
+            FrmChild tChild = Child(tTimer, m_sMonth);
+            Click(tTimer, "MenBeginToday");
+            Click(tTimer, "MenBreakToday");
+            tChild.SaveContent(m_sMonth);
+            Assert.Equal("month.atf", tChild.m_tTabPage.Text);
+            Assert.True(tChild.PerformOnlineBreakEnd());  // as the child's own Continue button
+            Assert.Equal("month.atf*", tChild.m_tTabPage.Text);
+            tTimer.m_bTerminateAll = true;
+            tTimer.Close();
+        }
+
+        [Fact]
         public void CloseRoundSavesModifiedMonthOnYesToAll()
         {
             FrmTimer tTimer = Start(NoMutex(), m_sMonth);
