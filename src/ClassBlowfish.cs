@@ -15,6 +15,7 @@ namespace Timer
     {
         private const int BLOWFISH_BLOCKSIZE = 8;
         private const int BLOWFISH_MINKEYSIZE = 4;
+        private const int BLOWFISH_MAXKEYSIZE = 56;
 
         private string m_sCharset;
 
@@ -85,7 +86,8 @@ namespace Timer
         private byte[] Crypt(bool bEncrypt, byte[] baInput, string sKey)
         {
             // The engine refuses keys under 4 bytes; the key schedule cycles the key, so a
-            // repeated short key gives the same cipher
+            // repeated short key gives the same cipher. It refuses keys over 56 bytes too
+            // (448 bits), so a longer key uses its first 56 bytes
             byte[] baKey = GetEncoding().GetBytes(sKey);
             if (baKey.Length == 0)
             {
@@ -96,8 +98,8 @@ namespace Timer
             {
                 iKeyLength += baKey.Length;
             }
-            byte[] baFullKey = new byte[iKeyLength];
-            for (int i = 0; i < iKeyLength; i++)
+            byte[] baFullKey = new byte[Math.Min(iKeyLength, BLOWFISH_MAXKEYSIZE)];
+            for (int i = 0; i < baFullKey.Length; i++)
             {
                 baFullKey[i] = baKey[i % baKey.Length];
             }

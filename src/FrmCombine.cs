@@ -94,11 +94,10 @@ namespace Timer
                 bStop = true;
             if(bStop)
 				{tMessageBox.DoMessageBox(m_sMCombineFailed, FrmMessageBox.MessageBoxType.MBT_ERROR);
-				// BtnCombine's DialogResult OK is taken back, so the form stays open with the list
-				// for another try.
-				DialogResult = DialogResult.None;
+				// Returning here without closing keeps the list for another try.
 				return;
                 }
+            DialogResult = DialogResult.OK;
             Close();
 			}
 		
@@ -248,7 +247,6 @@ namespace Timer
             //
             // BtnCombine
             //
-            this.BtnCombine.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.BtnCombine.Location = new System.Drawing.Point(229, 325);
             this.BtnCombine.Name = "BtnCombine";
             this.BtnCombine.Size = new System.Drawing.Size(125, 26);

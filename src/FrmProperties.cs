@@ -165,8 +165,7 @@ namespace Timer
 
 			EdtCharset.Text = m_tTimerFile.GetCharsetLoaded();
 
-			// Icons are only ever switched on here; they start hidden in the designer, except
-			// PctOnlineFile, which the designer leaves visible.
+			// Icons are only ever switched on here; they start hidden in the designer.
 			if(m_tTimerFile.GetPassword() != "")
 			{
 				PctLocked.Visible = true;
@@ -297,6 +296,7 @@ namespace Timer
             PctOnlineFile.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             PctOnlineFile.TabIndex = 15;
             PctOnlineFile.TabStop = false;
+            PctOnlineFile.Visible = false;
             // 
             // EdtCharset
             // 

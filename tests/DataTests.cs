@@ -108,6 +108,19 @@ namespace Timer.Tests
         }
 
         [Fact]
+        public void PasswordOverBlowfishKeyLimitSavesAndLoads()
+        {
+            string sFile = TempFile("long.atf");
+            string sPassword = new string('x', 60) + "7";
+            ClassTimerFile tMonth = NewMonth();
+            tMonth.SetPassword(sPassword);
+            Assert.True(tMonth.SaveTimerFile(sFile));
+            ClassTimerFile tLoaded = Loader(sPassword);
+            Assert.Equal(ClassTimerFile.TFIL_LOADSTATE.TFIL_LOADSTATE_DONE, tLoaded.LoadTimerFile(sFile));
+            Assert.Equal(DayText(tMonth, DAY1), DayText(tLoaded, DAY1));
+        }
+
+        [Fact]
         public void CsvExportWritesHeaderDaysTotalsAndFooter()
         {
             string sFile = TempFile("month.csv");
