@@ -217,7 +217,7 @@ namespace Timer
 		private void FrmChild_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			FrmMessageBox tMsgBox   = new FrmMessageBox(Font, m_tLanguage, m_tOptions, this, false);
-			FrmMessageBox.MessageBoxResult tResult;
+			FrmMessageBox.MessageBoxResult tResult = FrmMessageBox.MessageBoxResult.MBR_NONE;
 
 			// When the whole MDI parent closes, or the parent asks all children to close, the
 			// prompt also offers Yes to all and No to all.
@@ -291,6 +291,14 @@ namespace Timer
 					}
 				} else {
 					m_tFormParent.MenSave_Click(sender, e);
+				}
+				// A save that did not happen (Save As cancelled, or the save failed) keeps the
+				// window open and stops the close round, as Cancel does.
+				if (m_bIsModified && (tResult == FrmMessageBox.MessageBoxResult.MBR_YES || m_tFormParent.m_bSaveAll)) {
+					e.Cancel								= true;
+					m_tFormParent.m_bTerminateAllowed		= false;
+					m_tFormParent.m_bSaveAll				= false;
+					return;
 				}
 			}
 			m_tFormParent.RemoveMDIChildTab(this);
@@ -720,9 +728,11 @@ namespace Timer
 				case ActionType.EditEnd:
 					return PerformEditDay(ActionType.EditEnd);
 				case ActionType.ActivateBreaks:
+					m_tTimerFile.FillUndoBuffer();
 					m_tTimerFile.ActivateAllBreaks(true);
 					break;
 				case ActionType.RemoveIndividualSettings:
+					m_tTimerFile.FillUndoBuffer();
 					m_tTimerFile.RemoveAllIndividualSettings();
 					break;
 				case ActionType.Cut:
@@ -1114,10 +1124,10 @@ namespace Timer
 			if (m_tOnlineDialogState == OnlineDialogState.BreakStarted) {
 				LblMessage.Text	= m_sMPauseMessage + " (" + m_sTodayBreak + ")";
 			}
-			// An alert fires only while it is unacknowledged and the over value is neither the
-			// zero default nor starts with '-'. In other words, only a positive overtime raises
-			// it.
-			if (!m_bWorkOverAcknowledged
+			// An alert fires only while its hint is switched on and it is unacknowledged and the
+			// over value is neither the zero default nor starts with '-'. In other words, only a
+			// positive overtime raises it.
+			if (m_tOptions.m_bOnlineWorkHint && !m_bWorkOverAcknowledged
 				&& m_sTodayWorkOver != ClassTimerFile.CTIM_ZERODEFAULT
 				&& m_sTodayWorkOver[0] != '-')
 			{
@@ -1131,7 +1141,7 @@ namespace Timer
 			}
 			// If the work-over alert is already open, this call is refused by ShowOnlineDialog.
 			// The break-over alert then waits until the first one is closed.
-			if (!m_bBreakOverAcknowledged
+			if (m_tOptions.m_bOnlineBreakHint && !m_bBreakOverAcknowledged
 				&& m_sTodayBreakOver != ClassTimerFile.CTIM_ZERODEFAULT
 				&& m_sTodayBreakOver[0] != '-')
 			{
@@ -1573,7 +1583,7 @@ namespace Timer
 			string sText;
 			// List items map to timer rows shifted by one (item i is row i + 1), because row 0 is
 			// not a day. For example, 31 items and GetRows() of 30 give a difference of 2, so two
-			// items are removed from the top.
+			// items are removed from the end, and the selected items keep their rows.
 			int iDifference				= LisTime.Items.Count - (m_tTimerFile.GetRows() - 1);
 
 			m_tTimerFile.Refresh(true, true, true);
@@ -1589,7 +1599,7 @@ namespace Timer
 							tItem.SubItems.Add("");
 						}
 					} else if (LisTime.Items.Count > 0) {
-					    LisTime.Items.RemoveAt(0);
+					    LisTime.Items.RemoveAt(LisTime.Items.Count - 1);
 					}
 				}
 			}

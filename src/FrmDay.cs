@@ -22,6 +22,12 @@ namespace Timer
 		/// </summary>
 		private string[]		m_saSpecialDays;
 
+		/// <summary>
+		/// The part of the day that EditBeginOnly, EditBreakOnly or EditEndOnly left editable
+		/// (EditBegin, EditBreak, EditEnd), or EditDay for the whole day.
+		/// </summary>
+		private FrmChild.ActionType m_tEditOnly = FrmChild.ActionType.EditDay;
+
 		// Hours, minutes and (not for the day targets) seconds
 		private ComboBox[] m_taBegin, m_taEnd, m_taBreakBegin, m_taBreakEnd, m_taDayWork, m_taDayBreak;
 
@@ -102,39 +108,66 @@ namespace Timer
 
 		/// <summary>
 		/// Writes the dialog's values into sDate; FrmChild calls it for every selected date.
+		/// While only one part is edited, only that part is written and sDate keeps the rest.
 		/// </summary>
 		public void SetDayValues(string sDate)
 		{
 			ClassTimerDay tDay	= new ClassTimerDay(m_tTimerFile.GetCharset());
+			bool bAll			= (m_tEditOnly == FrmChild.ActionType.EditDay);
 			decimal dSalary;
-			tDay.SetBegin(GetTime(m_taBegin));
-			tDay.SetEnd(GetTime(m_taEnd));
-			foreach (ListViewItem tItem in LisBreaks.Items) {
-				tDay.AddBreak(tItem.Text, tItem.Checked, false);
+			if (!bAll) {
+				m_tTimerFile.GetDay(sDate, ref tDay);
 			}
-			tDay.SetComment(EdtComment.Text);
-			// The day's targets are "HH:MM"; empty fields fall back to the month's values.
-			tDay.SetDayWork(GetTime(m_taDayWork));
-			tDay.SetDayBreak(GetTime(m_taDayBreak));
-			if (decimal.TryParse(EdtDaySalary.Text.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out dSalary)) {
-				tDay.SetDaySalary(dSalary.ToString("0.00", CultureInfo.InvariantCulture).Replace('.', ','));
+			if (bAll || m_tEditOnly == FrmChild.ActionType.EditBegin) {
+				tDay.SetBegin(GetTime(m_taBegin));
+			}
+			if (bAll || m_tEditOnly == FrmChild.ActionType.EditEnd) {
+				tDay.SetEnd(GetTime(m_taEnd));
+			}
+			if (bAll || m_tEditOnly == FrmChild.ActionType.EditBreak) {
+				tDay.ClearBreaks();
+				foreach (ListViewItem tItem in LisBreaks.Items) {
+					tDay.AddBreak(tItem.Text, tItem.Checked, false);
+				}
+			}
+			if (bAll) {
+				tDay.SetComment(EdtComment.Text);
+				// The day's targets are "HH:MM"; empty fields fall back to the month's values.
+				tDay.SetDayWork(GetTime(m_taDayWork));
+				tDay.SetDayBreak(GetTime(m_taDayBreak));
+				if (decimal.TryParse(EdtDaySalary.Text.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out dSalary)) {
+					tDay.SetDaySalary(dSalary.ToString("0.00", CultureInfo.InvariantCulture).Replace('.', ','));
+				}
 			}
 			m_tTimerFile.SetDay(sDate, tDay, false);
 		}
 
 		public void EditBeginOnly()
 		{
-			ActiveControl = m_taBegin[0];
+			EditOnly(FrmChild.ActionType.EditBegin, m_taBegin[0], m_taBegin[0].Parent);
 		}
 
 		public void EditBreakOnly()
 		{
-			ActiveControl = m_taBreakBegin[0];
+			EditOnly(FrmChild.ActionType.EditBreak, m_taBreakBegin[0], LisBreaks.Parent, m_taBreakBegin[0].Parent,
+				CbbSpecialDay.Parent, BtnAdd.Parent);
 		}
 
 		public void EditEndOnly()
 		{
-			ActiveControl = m_taEnd[0];
+			EditOnly(FrmChild.ActionType.EditEnd, m_taEnd[0], m_taEnd[0].Parent);
+		}
+
+		// Only the rows of one part stay editable; OK and Cancel always do.
+		private void EditOnly(FrmChild.ActionType tPart, Control tFocus, params Control[] taRows)
+		{
+			m_tEditOnly = tPart;
+			foreach (Control tRow in PnlLayout.Controls) {
+				if (tRow is FlowLayoutPanel && tRow != BtnOK.Parent) {
+					tRow.Enabled = (Array.IndexOf(taRows, tRow) >= 0);
+				}
+			}
+			ActiveControl = tFocus;
 		}
 
 		private void SetTime(ComboBox[] taTime, string sTime)

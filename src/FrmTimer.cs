@@ -151,8 +151,13 @@ namespace Timer
 				FrmChild tChild = tForm as FrmChild;
 				if (tChild != null) {
 					tChild.PerformAction(FrmChild.ActionType.RefreshStartDate);
-					if (m_tOptions.m_bOnlineWorkHint || m_tOptions.m_bOnlineBreakHint) {
-						tChild.PerformAction(FrmChild.ActionType.CheckToday);
+					tChild.PerformAction(FrmChild.ActionType.CheckToday);
+					// While today runs, its work and break follow the clock.
+					ClassTimerFile.TFIL_ONLINESTATE tState = tChild.GetOnlineState();
+					if (   tState == ClassTimerFile.TFIL_ONLINESTATE.TFIL_ONLINESTATE_BREAKANDENDPOSSIBLE
+						|| tState == ClassTimerFile.TFIL_ONLINESTATE.TFIL_ONLINESTATE_CONTINUEPOSSIBLE)
+					{
+						tChild.PerformAction(FrmChild.ActionType.Refresh);
 					}
 				}
 			}
@@ -241,6 +246,7 @@ namespace Timer
 				bDone = tChild.LoadContent(sFile);
 			} else {
 				tChild.CreateContent(tNow.Year, tNow.Month, true);
+				tChild.PerformAction(FrmChild.ActionType.GotoToday);
 				bDone = tChild.SaveContent(sFile);
 			}
 			if (!bDone) {

@@ -18,9 +18,14 @@ namespace Timer.Tests
             return tChild;
         }
 
-        private static object Call(FrmChild tChild, string sMethod, params object[] oaArgs)
+        internal static object Call(object tObject, string sMethod, params object[] oaArgs)
         {
-            return typeof(FrmChild).GetMethod(sMethod, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tChild, oaArgs);
+            return tObject.GetType().GetMethod(sMethod, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tObject, oaArgs);
+        }
+
+        internal static object Get(object tObject, string sField)
+        {
+            return tObject.GetType().GetField(sField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tObject);
         }
 
         [Fact]
@@ -34,7 +39,7 @@ namespace Timer.Tests
             tChild.PerformAction(FrmChild.ActionType.FillListView);
 
             Call(tChild, "SetSelectedDatesInListView", (object)new[] { "2024-03-04" });
-            ListView tList = (ListView)typeof(FrmChild).GetField("LisTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tChild);
+            ListView tList = (ListView)Get(tChild, "LisTime");
             int iSelected = 0;
             foreach (ListViewItem tItem in tList.Items)
                 iSelected += tItem.Selected ? 1 : 0;

@@ -67,6 +67,44 @@ namespace Timer.Tests
             tItem.PerformClick();
         }
 
+        // Days of this month other than today, written into the month file as clipboard texts without date.
+        private string[] SaveDays(params string[] saDays)
+        {
+            ClassTimerFile tFile = new ClassTimerFile("utf-8", false);
+            tFile.LoadTimerFile(m_sMonth);
+            DateTime tDay = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day == 1 ? 2 : 1);
+            List<string> slDates = new List<string>();
+            foreach (string sDay in saDays) {
+                ClassTimerDay tTimerDay = new ClassTimerDay("utf-8");
+                tTimerDay.FromClipboardText(sDay);
+                slDates.Add(tDay.ToString("yyyy-MM-dd"));
+                tFile.SetDay(slDates[slDates.Count - 1], tTimerDay, false);
+                tDay = tDay.AddDays(tDay.AddDays(1) == DateTime.Today ? 2 : 1);
+            }
+            tFile.SaveTimerFile(m_sMonth);
+            return slDates.ToArray();
+        }
+
+        private static string DayText(FrmChild tChild, string sDate)
+        {
+            ClassTimerDay tDay = new ClassTimerDay("utf-8");
+            tChild.m_tTimerFile.GetDay(sDate, ref tDay);
+            return tDay.ToClipboardText().Substring(sDate.Length);
+        }
+
+        // Today begun at midnight, so that its work and its work over run with the clock.
+        private static FrmChild BeginAtMidnight(FrmTimer tTimer, string sFile)
+        {
+            FrmChild tChild = Child(tTimer, sFile);
+            Click(tTimer, "MenBeginToday");
+            ClassTimerDay tDay = new ClassTimerDay("utf-8");
+            tChild.m_tTimerFile.GetDay(tChild.m_sStartDate, ref tDay);
+            tDay.SetBegin("00:00:00");
+            tChild.m_tTimerFile.SetDay(tChild.m_sStartDate, tDay, false);
+            FrmChildTests.Call(tTimer, "TmrRefresh_Tick", tTimer, EventArgs.Empty);
+            return tChild;
+        }
+
         [Fact]
         public void StartOpensCommandLineMonthWithTab()
         {
@@ -120,6 +158,97 @@ namespace Timer.Tests
             tSaved.LoadTimerFile(m_sMonth);
             Assert.Equal(BEGUN, tSaved.GetOnlineState());
             Assert.Contains("RecentFiles0=" + m_sMonth, File.ReadAllText(m_sAppDir + "Timer.ini"));
+        }
+
+        [Fact]
+        public void LabelsAndStatusLineFollowTheClockWithHintsOff()
+        {
+            File.AppendAllText(m_sAppDir + "Timer.ini", "OnlineWorkHint=0\r\nOnlineBreakHint=0\r\n");
+            FrmTimer tTimer = Start(NoMutex(), m_sMonth);
+            FrmChild tChild = BeginAtMidnight(tTimer, m_sMonth);
+            Assert.Equal(tChild.m_sTodayWork, ((Label)FrmChildTests.Get(tChild, "LblDayWork")).Text);
+            Assert.Equal(tChild.m_sTodayWork, ((Label)FrmChildTests.Get(tChild, "LblMonthWork")).Text);
+            Assert.Contains(tChild.m_sTodayWork, ((ToolStripStatusLabel)FrmChildTests.Get(tTimer, "LblStatus")).Text);
+            tTimer.m_bTerminateAll = true;
+            tTimer.Close();
+        }
+
+        [Fact]
+        public void WorkHintOffRaisesNoWorkAlert()
+        {
+            File.AppendAllText(m_sAppDir + "Timer.ini", "OnlineWorkHint=0\r\n");
+            FrmTimer tTimer = Start(NoMutex(), m_sMonth);
+            FrmChild tChild = BeginAtMidnight(tTimer, m_sMonth);
+            Assert.Equal("None", FrmChildTests.Get(tChild, "m_tOnlineDialogState").ToString());
+            tTimer.m_bTerminateAll = true;
+            tTimer.Close();
+        }
+
+        [Fact]
+        public void NewOnlineFileStandsOnToday()
+        {
+            File.AppendAllText(m_sAppDir + "Timer.ini", "OnlineMode=1\r\nOnlineAutosavePath=" + m_sDir + "\r\n");
+            FrmTimer tTimer = Start(NoMutex());
+            FrmChild tChild = (FrmChild)tTimer.ActiveMdiChild;
+            Assert.True(tChild.IsOnlineFile());
+            Assert.Equal(new[] { DateTime.Now.ToString("yyyy-MM-dd") }, FrmChildTests.Call(tChild, "GetSelectedDatesFromListView"));
+            tTimer.Close();
+        }
+
+        [Fact]
+        public void EditBeginOfSeveralDaysKeepsTheirOtherValues()
+        {
+            string[] saDates = SaveDays("|08:00:00|12:00:00-12:30:00,1|17:00:00|One|||", "|09:00:00|13:00:00-13:15:00,0|18:00:00|Two|06:00||");
+            FrmTimer tTimer = Start(NoMutex(), m_sMonth);
+            FrmChild tChild = Child(tTimer, m_sMonth);
+            FrmChildTests.Call(tChild, "SetSelectedDatesInListView", (object)saDates);
+            EventHandler tAnswer = (sender, e) => {
+                foreach (FrmDay tDay in Application.OpenForms.OfType<FrmDay>().Where(tForm => tForm.Visible).ToList()) {
+                    Assert.False(tDay.Controls.Find("EdtComment", true)[0].Parent.Enabled);
+                    tDay.Controls.Find("CbbBeginHours", true)[0].Text = "07";
+                    ((Button)tDay.Controls.Find("BtnOK", true)[0]).PerformClick();
+                }
+            };
+            Application.Idle += tAnswer;
+            Click(tTimer, "MenEditBegin");
+            Application.Idle -= tAnswer;
+            Assert.Equal("|07:00:00|12:00:00-12:30:00,1|17:00:00|One|||", DayText(tChild, saDates[0]));
+            Assert.Equal("|07:00:00|13:00:00-13:15:00,0|18:00:00|Two|06:00||", DayText(tChild, saDates[1]));
+            tTimer.m_bTerminateAll = true;
+            tTimer.Close();
+        }
+
+        [Fact]
+        public void CutOfDayOfSeveralRowsKeepsItSelected()
+        {
+            string sDay = "|08:00:00|12:00:00-12:30:00,1|17:00:00||||";
+            string[] saDates = SaveDays(sDay, sDay, "|08:00:00|10:00:00-10:15:00,1;12:00:00-12:30:00,1;15:00:00-15:15:00,1|17:00:00||||");
+            FrmTimer tTimer = Start(NoMutex(), m_sMonth);
+            FrmChild tChild = Child(tTimer, m_sMonth);
+            ListView tList = (ListView)FrmChildTests.Get(tChild, "LisTime");
+            FrmChildTests.Call(tChild, "SetSelectedDatesInListView", (object)new string[0]);
+            // As a click: the first row of the day
+            tList.Items[Enumerable.Range(0, tList.Items.Count).First(i => tChild.m_tTimerFile.GetCell(0, i + 1) == saDates[2])].Selected = true;
+            Click(tTimer, "MenCut");
+            Assert.Equal(new[] { saDates[2] }, FrmChildTests.Call(tChild, "GetSelectedDatesFromListView"));
+            tTimer.m_bTerminateAll = true;
+            tTimer.Close();
+        }
+
+        [Fact]
+        public void UndoAfterActivateBreaksTakesBackOnlyThat()
+        {
+            string[] saDates = SaveDays("|08:00:00|12:00:00-12:30:00,0|17:00:00||||");
+            FrmTimer tTimer = Start(NoMutex(), m_sMonth);
+            FrmChild tChild = Child(tTimer, m_sMonth);
+            Click(tTimer, "MenBeginToday");
+            Click(tTimer, "MenActivateBreaks");
+            Assert.Contains("12:30:00,1", DayText(tChild, saDates[0]));
+            Click(tTimer, "MenUndo");
+            Assert.Contains("12:30:00,0", DayText(tChild, saDates[0]));
+            Assert.Equal(BEGUN, tChild.GetOnlineState());
+            tTimer.m_bTerminateAll = true;
+            tTimer.Close();
         }
 
         [Fact]
