@@ -55,7 +55,7 @@ namespace Timer.Tests
             return tFile;
         }
 
-        private static string DayText(ClassTimerFile tFile, string sDate)
+        internal static string DayText(ClassTimerFile tFile, string sDate)
         {
             ClassTimerDay tDay = new ClassTimerDay("utf-8");
             Assert.True(tFile.GetDay(sDate, ref tDay));

@@ -85,13 +85,6 @@ namespace Timer.Tests
             return slDates.ToArray();
         }
 
-        private static string DayText(FrmChild tChild, string sDate)
-        {
-            ClassTimerDay tDay = new ClassTimerDay("utf-8");
-            tChild.m_tTimerFile.GetDay(sDate, ref tDay);
-            return tDay.ToClipboardText().Substring(sDate.Length);
-        }
-
         // Today begun at midnight, so that its work and its work over run with the clock.
         private static FrmChild BeginAtMidnight(FrmTimer tTimer, string sFile)
         {
@@ -212,8 +205,8 @@ namespace Timer.Tests
             Application.Idle += tAnswer;
             Click(tTimer, "MenEditBegin");
             Application.Idle -= tAnswer;
-            Assert.Equal("|07:00:00|12:00:00-12:30:00,1|17:00:00|One|||", DayText(tChild, saDates[0]));
-            Assert.Equal("|07:00:00|13:00:00-13:15:00,0|18:00:00|Two|06:00||", DayText(tChild, saDates[1]));
+            Assert.Equal(saDates[0] + "|07:00:00|12:00:00-12:30:00,1|17:00:00|One|||", DataTests.DayText(tChild.m_tTimerFile, saDates[0]));
+            Assert.Equal(saDates[1] + "|07:00:00|13:00:00-13:15:00,0|18:00:00|Two|06:00||", DataTests.DayText(tChild.m_tTimerFile, saDates[1]));
             tTimer.m_bTerminateAll = true;
             tTimer.Close();
         }
@@ -243,9 +236,9 @@ namespace Timer.Tests
             FrmChild tChild = Child(tTimer, m_sMonth);
             Click(tTimer, "MenBeginToday");
             Click(tTimer, "MenActivateBreaks");
-            Assert.Contains("12:30:00,1", DayText(tChild, saDates[0]));
+            Assert.Contains("12:30:00,1", DataTests.DayText(tChild.m_tTimerFile, saDates[0]));
             Click(tTimer, "MenUndo");
-            Assert.Contains("12:30:00,0", DayText(tChild, saDates[0]));
+            Assert.Contains("12:30:00,0", DataTests.DayText(tChild.m_tTimerFile, saDates[0]));
             Assert.Equal(BEGUN, tChild.GetOnlineState());
             tTimer.m_bTerminateAll = true;
             tTimer.Close();
