@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
 
@@ -906,7 +907,10 @@ namespace Timer
             int iDPI = TIMER_DEF_DPI;
             try
             {
-                iDPI = (int)Graphics.FromHwnd(IntPtr.Zero).DpiX;
+                using (Graphics tGraphics = Graphics.FromHwnd(IntPtr.Zero))
+                {
+                    iDPI = (int)tGraphics.DpiX;
+                }
             }
             catch (Exception)
             {
@@ -941,15 +945,26 @@ namespace Timer
             return tDefaultFont;
         }
         
-        public string EncryptPassword(string sPassword)
+        // The stored form is one-way: a PBKDF2 hash of the password with a random salt, kept as
+        // "salt:hash" in hex. ComparePassword hashes again with the stored salt.
+        public string EncryptPassword(string sPassword, string sSalt = null)
         {
-            ClassBlowfish tBlowfish = new ClassBlowfish();
-            tBlowfish.SetEncodingCharSet(m_sCharsetInternal);
             string EncryptedPassword;
             try
             {
-                sPassword = ClassTimerFile.CTIM_SUPERVISOR_SECRET_KEY + sPassword;
-                EncryptedPassword = tBlowfish.EncodeString(ClassTimerFile.CTIM_SUPERVISOR_SECRET_KEY, sPassword);
+                if (sSalt == null)
+                {
+                    byte[] baSalt = new byte[16];
+                    using (RandomNumberGenerator tRandom = RandomNumberGenerator.Create())
+                    {
+                        tRandom.GetBytes(baSalt);
+                    }
+                    sSalt = BitConverter.ToString(baSalt).Replace("-", "");
+                }
+                using (Rfc2898DeriveBytes tHash = new Rfc2898DeriveBytes(sPassword, Encoding.UTF8.GetBytes(sSalt), 100000, HashAlgorithmName.SHA256))
+                {
+                    EncryptedPassword = sSalt + ":" + BitConverter.ToString(tHash.GetBytes(32)).Replace("-", "");
+                }
             }
             catch (Exception)
             {
@@ -960,7 +975,25 @@ namespace Timer
         
         public bool ComparePassword(string sPassword, string sCompare)
         {
-            string EncryptedPassword = EncryptPassword(sPassword);
+            int iSalt = sCompare.IndexOf(':');
+            string EncryptedPassword = "";
+            if (iSalt > 0)
+            {
+                EncryptedPassword = EncryptPassword(sPassword, sCompare.Substring(0, iSalt));
+            }
+            else
+            {
+                // Settings written before hold the Blowfish form, which still compares.
+                ClassBlowfish tBlowfish = new ClassBlowfish();
+                tBlowfish.SetEncodingCharSet(m_sCharsetInternal);
+                try
+                {
+                    sPassword = ClassTimerFile.CTIM_SUPERVISOR_SECRET_KEY + sPassword;
+                    EncryptedPassword = tBlowfish.EncodeString(ClassTimerFile.CTIM_SUPERVISOR_SECRET_KEY, sPassword);
+                }
+                catch (Exception)
+                {}
+            }
             bool bResult = (sCompare == EncryptedPassword);
             return bResult;
         }
@@ -1002,11 +1035,13 @@ namespace Timer
         {
             try
             {
-                System.Diagnostics.Process tProcess = new System.Diagnostics.Process();
-                System.Diagnostics.ProcessStartInfo tStartInfo = new System.Diagnostics.ProcessStartInfo(sFileName);
-                
-                tProcess.StartInfo = tStartInfo;
-                tProcess.Start();
+                using (System.Diagnostics.Process tProcess = new System.Diagnostics.Process())
+                {
+                    System.Diagnostics.ProcessStartInfo tStartInfo = new System.Diagnostics.ProcessStartInfo(sFileName);
+
+                    tProcess.StartInfo = tStartInfo;
+                    tProcess.Start();
+                }
             }
             catch (Exception)
             {

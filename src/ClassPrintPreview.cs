@@ -228,6 +228,7 @@ namespace Timer
             if (m_bAddPageNumbers)
             {
                 fSpecificFontSize = m_iGraphicHeight * CPPRV_HEADERPAGES_FONT_PERC;
+                printFont.Dispose();
                 printFont = new System.Drawing.Font(m_tFont.Name, fSpecificFontSize, m_tFont.Style, System.Drawing.GraphicsUnit.Pixel);
                 // The total comes from GetPageCount, so the text is "(current / total)".
                 sTitle = "(" + m_iCurrentPageIndex.ToString() + " / " + GetPageCount().ToString() + ")";
@@ -237,6 +238,9 @@ namespace Timer
                 // above the title baseline.
                 m_tGraphic.DrawString(sTitle, printFont, printBrush, (m_iGraphicWidth - generalMargin - iX), (m_iGraphicHeight / iMargin) - (2 * (m_iGraphicHeight/45)));
             }
+            printFont.Dispose();
+            printBrush.Dispose();
+            printPen.Dispose();
         }
 
         /// <summary>
@@ -429,8 +433,15 @@ namespace Timer
                     m_iGraphicWidth - (2 * generalMargin) + 2, // Bredden sätts (inte utritade kanten medräknad)
                     (iRowHeight * (CPPRV_LINECOUNT - iCalcRow)) + 2 // Höjden sätts (inte utritade kanten medräknad)
                 );
-                m_tGraphic.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.White), rDrawingArea);
+                using (System.Drawing.Brush tWhiteBrush = new System.Drawing.SolidBrush(System.Drawing.Color.White))
+                {
+                    m_tGraphic.FillRectangle(tWhiteBrush, rDrawingArea);
+                }
             }
+            sFormat.Dispose();
+            printFont.Dispose();
+            printBrush.Dispose();
+            printPen.Dispose();
 
             return iRow; // Returnera slutrad
         }

@@ -392,9 +392,8 @@ namespace Timer
 
         public byte[] SaveToStream()
         {
-            // This has no default-charset fallback like the file savers. GetEncoding runs before
-            // the try block, so its exception reaches the caller.
-            Encoding chEncoding = Encoding.GetEncoding( this.GetCharset() );
+            // Without a charset, UTF-8 is used, as by the file savers.
+            Encoding chEncoding = String.IsNullOrEmpty( this.m_sCharSet ) ? Encoding.UTF8 : Encoding.GetEncoding( this.GetCharset() );
             byte[] baStreamOutput = null;
 
             MemoryStream memStream = new MemoryStream();
@@ -572,12 +571,44 @@ namespace Timer
             this.RedefineTable( 1, 1 );
             iVal1Begin = 0;
 
-            iCSVSeparatorPos = sTxt.IndexOf( this.m_sCSVSeparator, iVal1Begin );
-
             // Example: "a;b;\r\nc;d;\r\n", as SaveToCSVString writes it, loads as 2 rows and 3
-            // columns. The separator after the last cell opens a third, empty column.
-            while( iCSVSeparatorPos >= 0 )
+            // columns. The separator after the last cell opens a third, empty column. Each pass
+            // first finds where the next cell ends, at a separator or a line break.
+            while( true )
             {
+                iFoundCSVLF = sTxt.IndexOf( Timer.ClassTable.TAB_CSVLINEFEED, (int) iVal1Begin );
+                if( iFoundCSVLF > 0 )
+                {
+                    iFoundCSVLF += Timer.ClassTable.TAB_CSVLINEFEED.Length;
+                }
+                iCSVSeparatorPos = sTxt.IndexOf( this.m_sCSVSeparator, (int) iVal1Begin );
+
+                // A line break counts when it comes before the next separator, or when no
+                // separator is left and another line follows it, so lines without a separator
+                // are rows too. Text after the last separator falls through to the tail case.
+                if( ( iFoundCSVLF > 0 ) && 
+                    ( ( iFoundCSVLF < iCSVSeparatorPos ) || 
+                      ( iCSVSeparatorPos < 0 && iFoundCSVLF + 1 < iStringLength ) ) )
+                {
+                    bFoundLineFeed = true;
+                    iCSVSeparatorPos = iFoundCSVLF;
+                }
+
+                // No separator is left, so the rest of the text becomes the last cell.
+                if( iCSVSeparatorPos < 0 )
+                {
+                    if( ( iStringLength - iVal1Begin )  > 0 )
+                    {
+                        sCellTxt = sTxt.Substring( (int) iVal1Begin, 
+                            iStringLength - (int) iVal1Begin );
+
+                        sCellTxt = sCellTxt.TrimEnd( new char[] { } );
+
+                        this.SetValue( iColIn, iRowIn, sCellTxt );
+                    }
+                    break;
+                }
+
                 // Empty fields are skipped, so their cells stay empty from the resize.
                 if( ( iCSVSeparatorPos - iVal1Begin ) > 0 )
                 {
@@ -623,41 +654,6 @@ namespace Timer
                     iRowIn++;
                     this.AddRows( 1 );
                     bFoundLineFeed = false;
-                }
-
-                if( iVal1Begin > 0 )
-                {
-                    iFoundCSVLF = sTxt.IndexOf( Timer.ClassTable.TAB_CSVLINEFEED, (int) iVal1Begin );
-                    if( iFoundCSVLF > 0 )
-                    {
-                        iFoundCSVLF += Timer.ClassTable.TAB_CSVLINEFEED.Length;
-                    }
-                    iCSVSeparatorPos = sTxt.IndexOf( this.m_sCSVSeparator, (int) iVal1Begin );
-                }
-
-                // A line break only counts when it comes before the next separator. Text after the
-                // last separator falls through to the tail case below.
-                if( iFoundCSVLF < iCSVSeparatorPos  && 
-                    ( iFoundCSVLF > 0 ) && 
-                    ( iCSVSeparatorPos > 0 ) )
-                {
-                    bFoundLineFeed = true;
-                    iCSVSeparatorPos = iFoundCSVLF;
-                }
-
-                // No separator is left, so the rest of the text becomes the last cell.
-                if( iCSVSeparatorPos < 0 )
-                {
-                    if( ( iStringLength - iVal1Begin )  > 0 )
-                    {
-                        sCellTxt = sTxt.Substring( (int) iVal1Begin, 
-                            iStringLength - (int) iVal1Begin );
-
-                        sCellTxt = sCellTxt.TrimEnd( new char[] { } );
-
-                        this.SetValue( iColIn, iRowIn, sCellTxt );
-                    }
-                    break;
                 }
             }
 
@@ -934,8 +930,8 @@ namespace Timer
         {
             // Header and cells are decoded with this table's charset. The charset name stored in
             // the header only goes to m_sCharSetLoaded, so writer and reader must be built with
-            // the same charset.
-            Encoding chEncoding = Encoding.GetEncoding( this.GetCharset() );
+            // the same charset. Without a charset, UTF-8 is used, as by the file loaders.
+            Encoding chEncoding = String.IsNullOrEmpty( this.m_sCharSet ) ? Encoding.UTF8 : Encoding.GetEncoding( this.GetCharset() );
             byte[] baTxt = new byte[Timer.ClassTable.TAB_HEADER_SIZE];
 
             String sTxt;
@@ -1341,7 +1337,7 @@ namespace Timer
                 sStringBuilder.Append( Timer.ClassTable.TAB_STREAMMARK ); // mark it as stream
                 lLength = lFileLength;
 
-                fsFile = new FileStream( sFileName, FileMode.Open );
+                fsFile = new FileStream( sFileName, FileMode.Open, FileAccess.Read );
 
                 while( lLength > 0 )
                 {
@@ -1606,7 +1602,7 @@ namespace Timer
 
         public bool GetValueAsLargeFile( int iColumn, int iRow, String sFileName )
         {
-            FileStream fStream;
+            FileStream fStream = null;
             String sContainer = "", sHex;
             byte[] baOutBuf = new byte[Timer.ClassTable.TAB_LARGEFILE_BLOCK];
             try
@@ -1665,6 +1661,10 @@ namespace Timer
             }
             catch( Exception )
             {
+                if( fStream != null )
+                {
+                    fStream.Close();
+                }
                 return ( false );
             }
 
@@ -1693,10 +1693,10 @@ namespace Timer
                         iFoundStrIndex = i;
                         break;
                     }
-                    if( iFoundStrIndex != -1 )
-                    {
-                        break;
-                    }
+                }
+                if( iFoundStrIndex != -1 )
+                {
+                    break;
                 }
             }
 
@@ -1901,7 +1901,6 @@ namespace Timer
         {
             int iRet = -1;
 
-            int iSubStrLen = sStartValue.Length + sEndValue.Length;
             if( ( sStartValue == null ) || 
                 ( sStartValue.Length <= 0 ) || 
                 ( sEndValue == null ) || 
@@ -1909,6 +1908,7 @@ namespace Timer
             {
                 return ( iRet );
             }
+            int iSubStrLen = sStartValue.Length + sEndValue.Length;
 
             for( int i = iRow; i < this.m_iRowCount; i++ )
             {

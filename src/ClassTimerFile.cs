@@ -927,7 +927,8 @@ namespace Timer
 
 				// A null or empty password writes the table as plain text. Otherwise the table
 				// text is turned into bytes with the current charset and encoded with the
-				// password. An empty table text leaves ret false and writes nothing.
+				// password. An empty table text leaves ret false and writes nothing, and a file that
+				// is not written stays modified.
 				sTest = m_sPassword;
 				if (sTest == null || sTest.Length == 0)
 				{
@@ -947,10 +948,17 @@ namespace Timer
 				{
 					ShrinkGrid(false);
 				}
-				UnsetModified();
+				if (ret)
+				{
+					UnsetModified();
+				}
 			}
 			catch(System.Exception)
 			{
+				if (m_bIsShrinked)
+				{
+					ShrinkGrid(false);
+				}
 				return false;
 			}
 			return ret;
@@ -1353,7 +1361,7 @@ namespace Timer
 							AddRows(1);
 							for (int k = 0; k < GetColumns(); k++)
 							{
-								SetCell(iMissing, j, "");
+								SetCell(k, j, "");
 							}
 							SetCell(0, j, sCheck + iMissing.ToString("D2")); // write date
 
@@ -2519,9 +2527,9 @@ namespace Timer
 				}
 				else if (IsSpecialDay(sValue))
 				{
-					if (GetCell(CTIM_COLUMN_DAYBREAK, iBegin) != null && GetCell(CTIM_COLUMN_DAYBREAK, iBegin).Length != 0)
+					if (GetCell(CTIM_COLUMN_DAYBREAK, iBreakBegin) != null && GetCell(CTIM_COLUMN_DAYBREAK, iBreakBegin).Length != 0)
 					{
-						sBreak = GetCell(CTIM_COLUMN_DAYBREAK, iBegin);
+						sBreak = GetCell(CTIM_COLUMN_DAYBREAK, iBreakBegin);
 					}
 					else
 					{
@@ -3687,13 +3695,14 @@ namespace Timer
         /// <returns>Current time string (format HH:MM).</returns>
         public string GetCurrentTime()
         {
-            string sHour = DateTime.Now.ToString("HH");
-            string sMinute = DateTime.Now.ToString("mm");
+            DateTime tNow = DateTime.Now;
+            string sHour = tNow.ToString("HH");
+            string sMinute = tNow.ToString("mm");
             string sSecond = "";
             // Shrinked files store "HH:mm" and full files "HH:mm:ss".
             if (!m_bIsShrinked)
             {
-                sSecond = DateTime.Now.ToString("ss");
+                sSecond = tNow.ToString("ss");
             }
 
             return this.CombineTime(sHour, sMinute, sSecond, false);

@@ -1700,7 +1700,7 @@ namespace Timer
 			}
 			// items
 			for (int i = 0; i < tListView.Items.Count; i++) {
-				for (int j = 0; j < tListView.Columns.Count; j++) {
+				for (int j = 0; j < iCols; j++) {
 					sText	= tListView.Items[i].SubItems[j].Text;
 					tDataTable.SetValue(j, i + 1, sText);
 				}

@@ -53,14 +53,6 @@ namespace Timer
         }
 
         //
-        // SetAsChangeDialog: the generated password may be edited before it is handed back
-        //
-        public void SetAsChangeDialog(bool bSetAsChangeDialog)
-        {
-            EdtPassword.ReadOnly = !bSetAsChangeDialog;
-        }
-
-        //
         // GetPassword
         //
         public string GetPassword()

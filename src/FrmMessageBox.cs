@@ -368,7 +368,10 @@ namespace Timer
             {
                 // IntPtr.Zero gives a Graphics for the whole screen, so this reads the screen DPI
                 // rather than this form's.
-                iDPIValue = (Int32)Graphics.FromHwnd(IntPtr.Zero).DpiX;
+                using (Graphics tGraphics = Graphics.FromHwnd(IntPtr.Zero))
+                {
+                    iDPIValue = (Int32)tGraphics.DpiX;
+                }
             }
             catch (Exception)
             {

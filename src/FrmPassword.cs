@@ -102,12 +102,13 @@ namespace Timer
                     // Textdatei auslesen
                     try
                     {
-                        // Datei auslesen
-                        EdtPassword.Text = File.ReadAllText(OpdFile.FileName);
+                        // Datei auslesen, in the charset that MenSave_Click writes
+                        EdtPassword.Text = File.ReadAllText(OpdFile.FileName, Encoding.GetEncoding(m_tOptions.GetCharsetEncodingName(m_tOptions.m_sCharset)));
                     }
                     catch (Exception)
                     {
-                        // einfach ignorieren
+                        // einfach ignorieren; both fields keep what they held
+                        return;
                     }
                 }
 
@@ -187,12 +188,13 @@ namespace Timer
             if (tGenerator.ShowDialog() == DialogResult.OK)
             {
                 // Dialog als änderungsfähig kennzeichnen
-                tGenerator.SetAsChangeDialog(true);
+                SetAsChangeDialog(true);
 
                 // Passwort übernehmen
                 EdtPassword.Text = tGenerator.GetPassword();
                 EdtConfirmation.Text = EdtPassword.Text;
             }
+            tGenerator.Dispose();
         }
 
         //

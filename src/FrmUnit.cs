@@ -500,15 +500,14 @@ namespace Timer
     { m_tTimerFile.SetIsOnlineFile(bIsOnlineFile); }
 
     /// <summary>
-    /// Locking hides and disables the list's context menu. For online files it also sets the
+    /// Locking disables the list's context menu and its keys. For online files it also sets the
     /// supervisor password and key, and unlocking clears both.
     /// </summary>
     public void EnableSupervisorLock(bool bEnableLock)
     { // Enables or Disables Supervisor lockout
-      if (PopTime.Visible != bEnableLock)
+      if (PopTime.Enabled == bEnableLock)
       {
-        PopTime.Visible = !bEnableLock;
-        PopTime.Enabled = PopTime.Visible;
+        PopTime.Enabled = !bEnableLock;
         if (IsOnlineFile())
         {
           if (bEnableLock)
@@ -1131,7 +1130,7 @@ namespace Timer
       {
         LblDayWorkShouldBe.Text = ClassTimerFile.CTIM_ZERODEFAULT;
         LblDayBreakShouldBe.Text = ClassTimerFile.CTIM_ZERODEFAULT;
-        LblDaySalaryValue.Text = m_tTimerFile.FormatSalary(ClassTimerFile.CTIM_SALARYDEFAULT, m_tOptions.m_sSalaryFormat);
+        LblDaySalaryBase.Text = m_tTimerFile.FormatSalary(ClassTimerFile.CTIM_SALARYDEFAULT, m_tOptions.m_sSalaryFormat);
       }
       // Must run after the labels are filled, because it rewrites hidden overtime values to the
       // zero default and colours them by sign.
@@ -1376,7 +1375,7 @@ namespace Timer
 
       for (int iRow = 0; iRow < tListView.Items.Count; iRow++)
       {
-        for (int iColumn = 0; iColumn < tListView.Columns.Count; iColumn++)
+        for (int iColumn = 0; iColumn < iColCnt; iColumn++)
         { // Format cell information for presentation
           sValue = tListView.Items[iRow].SubItems[iColumn].Text;
           tDataTable.SetValue(iColumn, iRow + 1, sValue);
@@ -1463,7 +1462,7 @@ namespace Timer
 
       for (int i = 0; i < LisTime.Items.Count; i++)
       {
-        if (LisTime.Items[i].Selected && sLastDate != LisTime.Items[i].SubItems[ClassOptions.TIMER_COL_DATE].Text)
+        if (LisTime.Items[i].Selected && sLastDate != m_tTimerFile.GetCell(0, i + 1))
         {
           sLastDate = m_tTimerFile.GetCell(0, i + 1);
           tsList.Add(sLastDate);
@@ -1474,8 +1473,8 @@ namespace Timer
     }
     
     /// <summary>
-    /// Compares the shown date text of each row, so the given dates must be in the display form to
-    /// be reselected.
+    /// Compares the file's date of each row, so the given dates are in the internal form that
+    /// GetSelectedDatesFromListView returns.
     /// </summary>
     private void SetSelectedDatesInListView(string[] saDates)
     { // mark selected date(s) from ListView
@@ -1483,7 +1482,7 @@ namespace Timer
 
       for (int i = 0; i < LisTime.Items.Count; i++)
       {
-        sDate = LisTime.Items[i].SubItems[ClassOptions.TIMER_COL_DATE].Text;
+        sDate = m_tTimerFile.GetCell(0, i + 1);
         LisTime.Items[i].Selected = false;
         for (int j = 0; j < saDates.Length; j++)
         {

@@ -209,6 +209,49 @@ namespace Timer.Tests
         }
 
         [Fact]
+        public void CsvLinesWithoutSeparatorLoadAsRows()
+        {
+            string sFile = TempFile("list.csv");
+            ClassTable tTable = new ClassTable(1, 1, "utf-8");
+            File.WriteAllText(sFile, "a\r\nb\r\n");
+            Assert.True(tTable.LoadFromCSVFile(sFile));
+            Assert.Equal(1, tTable.GetColumns());
+            Assert.Equal(2, tTable.GetRows());
+            Assert.Equal("b", tTable.GetValue(0, 1));
+            // the table's own CSV form keeps its shape: a last, empty column, no empty last row
+            File.WriteAllText(sFile, "x\r\na;b;\r\n");
+            Assert.True(tTable.LoadFromCSVFile(sFile));
+            Assert.Equal(3, tTable.GetColumns());
+            Assert.Equal(2, tTable.GetRows());
+            Assert.Equal("x", tTable.GetValue(0, 0));
+            Assert.Equal("b", tTable.GetValue(1, 1));
+        }
+
+        [Fact]
+        public void FindValueGivesTheFirstRow()
+        {
+            ClassTable tTable = new ClassTable(2, 3, "utf-8");
+            tTable.SetValue(0, 1, "x");
+            tTable.SetValue(0, 2, "x");
+            Assert.Equal(1, tTable.FindValue("x", false));
+        }
+
+        [Fact]
+        public void LargeFileCellReadsFileOpenForReading()
+        {
+            string sFile = TempFile("in.bin");
+            byte[] baData = { 1, 0xAB, 0 };
+            File.WriteAllBytes(sFile, baData);
+            ClassTable tTable = new ClassTable(1, 1, "utf-8");
+            using (new FileStream(sFile, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                Assert.Equal(3, tTable.SetValueAsLargeFile(0, 0, sFile));
+            }
+            Assert.True(tTable.GetValueAsLargeFile(0, 0, TempFile("out.bin")));
+            Assert.Equal(baData, File.ReadAllBytes(TempFile("out.bin")));
+        }
+
+        [Fact]
         public void InitValuesSurviveSaveAndLoad()
         {
             string sFile = TempFile("Timer.ini");
@@ -241,6 +284,12 @@ namespace Timer.Tests
             string sStored = tOptions.EncryptPassword("Chef");
             Assert.True(tOptions.ComparePassword("Chef", sStored));
             Assert.False(tOptions.ComparePassword("chef", sStored));
+            // salted hashes, not the cipher of settings written before, which still compares
+            string sOld = new ClassBlowfish().EncodeString(ClassTimerFile.CTIM_SUPERVISOR_SECRET_KEY, ClassTimerFile.CTIM_SUPERVISOR_SECRET_KEY + "Chef");
+            Assert.NotEqual(sOld, sStored);
+            Assert.NotEqual(sStored, tOptions.EncryptPassword("Chef"));
+            Assert.True(tOptions.ComparePassword("Chef", sOld));
+            Assert.False(tOptions.ComparePassword("chef", sOld));
 
             string sFile = TempFile("key" + ClassPasswordGenerator.PASSGEN_FILEEXTENSION_KEY);
             ClassPasswordGenerator tGenerator = new ClassPasswordGenerator("utf-8");

@@ -69,5 +69,18 @@ namespace Timer.Tests
             Assert.Equal("", tChild.m_tTimerFile.GetPassword());
             Assert.Equal("", tChild.m_tTimerFile.GetSupervisorKey());
         }
+
+        [Fact]
+        public void OlderMonthWindowUnlocksToo()
+        {
+            FrmUnit tUnit = new FrmUnit(m_tFont, new ClassInit(true, "utf-8"), ref m_tOptions, null);
+            tUnit.CreateContent(2024, 3, true);
+            m_tOptions.m_sSupervisorPassword = "secret";
+            tUnit.EnableSupervisorLock(true);
+            Assert.Equal("secret", tUnit.m_tTimerFile.GetSupervisorKey());
+            tUnit.EnableSupervisorLock(false);
+            Assert.Equal("", tUnit.m_tTimerFile.GetPassword());
+            Assert.Equal("", tUnit.m_tTimerFile.GetSupervisorKey());
+        }
     }
 }
