@@ -2773,13 +2773,14 @@ namespace Timer
 				return false;
 			}
 			sMonth = sMonth.Substring(5, 2);
-			if (int.Parse(sMonth) != DateTime.Now.Month)
+			DateTime dtNow = DateTime.Now;
+			if (int.Parse(sMonth) != dtNow.Month)
 			{
 				return false;
 			}
 
 
-			sDate = MakeDate(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+			sDate = MakeDate(dtNow.Year, dtNow.Month, dtNow.Day);
 
 			// get begin and end range of searched date
 			GetBeginEnd(ref iBegin, ref iEnd, sDate);
@@ -3695,14 +3696,14 @@ namespace Timer
         /// <returns>Current time string (format HH:MM).</returns>
         public string GetCurrentTime()
         {
-            DateTime tNow = DateTime.Now;
-            string sHour = tNow.ToString("HH");
-            string sMinute = tNow.ToString("mm");
+            DateTime dtNow = DateTime.Now;
+            string sHour = dtNow.ToString("HH");
+            string sMinute = dtNow.ToString("mm");
             string sSecond = "";
             // Shrinked files store "HH:mm" and full files "HH:mm:ss".
             if (!m_bIsShrinked)
             {
-                sSecond = tNow.ToString("ss");
+                sSecond = dtNow.ToString("ss");
             }
 
             return this.CombineTime(sHour, sMinute, sSecond, false);
