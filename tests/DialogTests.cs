@@ -19,7 +19,7 @@ namespace Timer.Tests
         }
 
         // A modal dialog of type T, shown while tAction runs, is answered from Application.Idle.
-        private static void Answer<T>(Action<T> tAnswer, Action tAction) where T : Form
+        internal static void Answer<T>(Action<T> tAnswer, Action tAction) where T : Form
         {
             EventHandler tIdle = null;
             tIdle = (s, e) => {

@@ -195,16 +195,11 @@ namespace Timer.Tests
             FrmTimer tTimer = Start(NoMutex(), m_sMonth);
             FrmChild tChild = Child(tTimer, m_sMonth);
             FrmChildTests.Call(tChild, "SetSelectedDatesInListView", (object)saDates);
-            EventHandler tAnswer = (sender, e) => {
-                foreach (FrmDay tDay in Application.OpenForms.OfType<FrmDay>().Where(tForm => tForm.Visible).ToList()) {
-                    Assert.False(tDay.Controls.Find("EdtComment", true)[0].Parent.Enabled);
-                    tDay.Controls.Find("CbbBeginHours", true)[0].Text = "07";
-                    ((Button)tDay.Controls.Find("BtnOK", true)[0]).PerformClick();
-                }
-            };
-            Application.Idle += tAnswer;
-            Click(tTimer, "MenEditBegin");
-            Application.Idle -= tAnswer;
+            DialogTests.Answer<FrmDay>(tDay => {
+                Assert.False(tDay.Controls.Find("EdtComment", true)[0].Parent.Enabled);
+                tDay.Controls.Find("CbbBeginHours", true)[0].Text = "07";
+                ((Button)tDay.Controls.Find("BtnOK", true)[0]).PerformClick();
+            }, () => Click(tTimer, "MenEditBegin"));
             Assert.Equal(saDates[0] + "|07:00:00|12:00:00-12:30:00,1|17:00:00|One|||", DataTests.DayText(tChild.m_tTimerFile, saDates[0]));
             Assert.Equal(saDates[1] + "|07:00:00|13:00:00-13:15:00,0|18:00:00|Two|06:00||", DataTests.DayText(tChild.m_tTimerFile, saDates[1]));
             tTimer.m_bTerminateAll = true;
