@@ -34,7 +34,7 @@ namespace Timer.Tests
             Application.Idle -= tIdle;
         }
 
-        private static void ClickOK(Form tDialog)
+        internal static void ClickOK(Form tDialog)
         {
             ((Button)tDialog.Controls.Find("BtnOK", true)[0]).PerformClick();
         }

@@ -198,7 +198,7 @@ namespace Timer.Tests
             DialogTests.Answer<FrmDay>(tDay => {
                 Assert.False(tDay.Controls.Find("EdtComment", true)[0].Parent.Enabled);
                 tDay.Controls.Find("CbbBeginHours", true)[0].Text = "07";
-                ((Button)tDay.Controls.Find("BtnOK", true)[0]).PerformClick();
+                DialogTests.ClickOK(tDay);
             }, () => Click(tTimer, "MenEditBegin"));
             Assert.Equal(saDates[0] + "|07:00:00|12:00:00-12:30:00,1|17:00:00|One|||", DataTests.DayText(tChild.m_tTimerFile, saDates[0]));
             Assert.Equal(saDates[1] + "|07:00:00|13:00:00-13:15:00,0|18:00:00|Two|06:00||", DataTests.DayText(tChild.m_tTimerFile, saDates[1]));
