@@ -553,7 +553,7 @@ namespace Timer
             String sCellTxt;
             bool bFoundLineFeed = false;
             int iStringLength;
-            int iSepLength = (int) this.m_sCSVSeparator.Length;
+            int iSepLength = this.m_sCSVSeparator.Length;
             int iColIn = 0;
             int iRowIn = 0;
 
@@ -576,12 +576,12 @@ namespace Timer
             // first finds where the next cell ends, at a separator or a line break.
             while( true )
             {
-                iFoundCSVLF = sTxt.IndexOf( Timer.ClassTable.TAB_CSVLINEFEED, (int) iVal1Begin );
+                iFoundCSVLF = sTxt.IndexOf( Timer.ClassTable.TAB_CSVLINEFEED, iVal1Begin );
                 if( iFoundCSVLF > 0 )
                 {
                     iFoundCSVLF += Timer.ClassTable.TAB_CSVLINEFEED.Length;
                 }
-                iCSVSeparatorPos = sTxt.IndexOf( this.m_sCSVSeparator, (int) iVal1Begin );
+                iCSVSeparatorPos = sTxt.IndexOf( this.m_sCSVSeparator, iVal1Begin );
 
                 // A line break counts when it comes before the next separator, or when no
                 // separator is left and another line follows it, so lines without a separator
@@ -599,8 +599,8 @@ namespace Timer
                 {
                     if( ( iStringLength - iVal1Begin )  > 0 )
                     {
-                        sCellTxt = sTxt.Substring( (int) iVal1Begin, 
-                            iStringLength - (int) iVal1Begin );
+                        sCellTxt = sTxt.Substring( iVal1Begin, 
+                            iStringLength - iVal1Begin );
 
                         sCellTxt = sCellTxt.TrimEnd( new char[] { } );
 
@@ -612,7 +612,7 @@ namespace Timer
                 // Empty fields are skipped, so their cells stay empty from the resize.
                 if( ( iCSVSeparatorPos - iVal1Begin ) > 0 )
                 {
-                    sCellTxt = sTxt.Substring( ( int ) iVal1Begin, iCSVSeparatorPos - iVal1Begin );
+                    sCellTxt = sTxt.Substring( iVal1Begin, iCSVSeparatorPos - iVal1Begin );
 
                     if( iColIn == 0 )
                     {
@@ -712,7 +712,6 @@ namespace Timer
 
                 // charset
                 iResult = iColsEnd;
-                iResult = iColsEnd;
 
                 iCharsetBegin = sContent.IndexOf( Timer.ClassTable.TAB_XMLCHARSETBEGIN, iResult );
                 iCharsetEnd = sContent.IndexOf( Timer.ClassTable.TAB_XMLCHARSETEND, iResult );
@@ -800,7 +799,6 @@ namespace Timer
             int iColsBegin, iColsEnd, iCharsetBegin, iCharsetEnd;
             int iRows, iCols;
             int iResult;
-            int iSearchStr;
             try
             {
                 // TABLE
@@ -839,7 +837,6 @@ namespace Timer
                 iCols = int.Parse( sCellTxt );
 
                 // charset
-                iResult = iColsEnd;
                 iResult = iColsEnd;
 
                 iCharsetBegin = sContent.IndexOf( sXMLCharsetBegin, iResult );
@@ -887,8 +884,7 @@ namespace Timer
                     for( int j = 0; j < iCols; j++ )
                     {
                         // new xml
-                        iSearchStr = iResult;
-                        iCharsetBegin = sContent.IndexOf( sXMLColumnBegin, iSearchStr );
+                        iCharsetBegin = sContent.IndexOf( sXMLColumnBegin, iResult );
 
                         // replaced with col length
                         iCharsetBegin = sContent.IndexOf( ">", iCharsetBegin );
@@ -970,54 +966,54 @@ namespace Timer
                 }
                 
                 // begin of first cell
-                int baStreamPointer = Timer.ClassTable.TAB_HEADER_SIZE;
+                int iStreamPointer = Timer.ClassTable.TAB_HEADER_SIZE;
 
                 // Each count needs 4 more bytes. The top byte is shifted straight into the sign
                 // bit, so a top byte of 0x80 or more gives a negative count.
-                if( ( baStreamPointer + 4 ) > baStreamInput.Length )
+                if( ( iStreamPointer + 4 ) > baStreamInput.Length )
                 {
                     return ( false );
                 }
 
                 // cols
-                int iCols = ( baStreamInput[baStreamPointer + 3] << 24 ) |
-                            ( ( baStreamInput[baStreamPointer + 2] & 0xff ) << 16 ) | 
-                            ( ( baStreamInput[baStreamPointer + 1] & 0xff ) << 8 ) | 
-                            ( baStreamInput[baStreamPointer] & 0xff );
+                int iCols = ( baStreamInput[iStreamPointer + 3] << 24 ) |
+                            ( ( baStreamInput[iStreamPointer + 2] & 0xff ) << 16 ) | 
+                            ( ( baStreamInput[iStreamPointer + 1] & 0xff ) << 8 ) | 
+                            ( baStreamInput[iStreamPointer] & 0xff );
 
-                baStreamPointer += sizeof( int );
+                iStreamPointer += sizeof( int );
 
-                if( ( baStreamPointer + 4 ) > baStreamInput.Length )
+                if( ( iStreamPointer + 4 ) > baStreamInput.Length )
                 {
                     return ( false );
                 }
 
                 // rows
-                int iRows = ( baStreamInput[baStreamPointer + 3] << 24 ) | 
-                            ( ( baStreamInput[baStreamPointer + 2] & 0xff ) << 16 ) | 
-                            ( ( baStreamInput[baStreamPointer + 1] & 0xff ) << 8 ) | 
-                            ( baStreamInput[baStreamPointer] & 0xff );
+                int iRows = ( baStreamInput[iStreamPointer + 3] << 24 ) | 
+                            ( ( baStreamInput[iStreamPointer + 2] & 0xff ) << 16 ) | 
+                            ( ( baStreamInput[iStreamPointer + 1] & 0xff ) << 8 ) | 
+                            ( baStreamInput[iStreamPointer] & 0xff );
 
                 // On a table not yet initiated, RedefineTable sets it up through InitTable.
                 this.RedefineTable( iCols, iRows );
-                baStreamPointer += sizeof( int );
+                iStreamPointer += sizeof( int );
 
                 for( int i = 0; i < iRows; i++ )
                 {
                     for( int j = 0; j < iCols; j++ )
                     {
-                        if( ( baStreamPointer + 4 ) > baStreamInput.Length )
+                        if( ( iStreamPointer + 4 ) > baStreamInput.Length )
                         {
                             return ( false );
                         }
 
-                        int iLength = ( baStreamInput[baStreamPointer + 3] << 24 ) |
-                                ( ( baStreamInput[baStreamPointer + 2] & 0xff ) << 16 ) | 
-                                ( ( baStreamInput[baStreamPointer + 1] & 0xff ) << 8 ) | 
-                                ( baStreamInput[baStreamPointer] & 0xff );
+                        int iLength = ( baStreamInput[iStreamPointer + 3] << 24 ) |
+                                ( ( baStreamInput[iStreamPointer + 2] & 0xff ) << 16 ) | 
+                                ( ( baStreamInput[iStreamPointer + 1] & 0xff ) << 8 ) | 
+                                ( baStreamInput[iStreamPointer] & 0xff );
 
                         // stream with invalid lengths!?
-                        if( ( iLength < 0 ) || ( ( iLength + baStreamPointer + 4 ) > baStreamInput.Length ) ) 
+                        if( ( iLength < 0 ) || ( ( iLength + iStreamPointer + 4 ) > baStreamInput.Length ) ) 
                         {
                             // avoid exception
                             iLength = 0;
@@ -1025,14 +1021,14 @@ namespace Timer
 
                         baTxt = new byte[iLength];
 
-                        baStreamPointer += sizeof( int );
+                        iStreamPointer += sizeof( int );
 
-                        if( baStreamPointer > baStreamInput.Length )
+                        if( iStreamPointer > baStreamInput.Length )
                         {
                             return ( false );
                         }
 
-                        Array.Copy( baStreamInput, baStreamPointer, baTxt, 0, iLength );
+                        Array.Copy( baStreamInput, iStreamPointer, baTxt, 0, iLength );
 
                         sTxt = chEncoding.GetString( baTxt );
 
@@ -1044,7 +1040,7 @@ namespace Timer
                             // The pointer skips the text and its zero byte only for non-empty
                             // cells, which matches the writer, since it gives empty cells no
                             // trailing zero.
-                            baStreamPointer += iLength + 1;
+                            iStreamPointer += iLength + 1;
                         }
                     }
                 }
@@ -1999,22 +1995,22 @@ namespace Timer
             // table with identical column count, no row (empty)
             ClassTable tTable = new ClassTable( this.m_iColCount, 0, this.m_sCharSet );
 
-            // bEmpty turns true when a row has any non-empty cell, so it marks the rows to keep.
-            bool bEmpty;
+            // bFilled turns true when a row has any non-empty cell, so it marks the rows to keep.
+            bool bFilled;
 
             // exclude empty lines
             for( int i = 0; i < this.GetRows(); i++ )
             {
-                bEmpty = false;
+                bFilled = false;
                 for( int j = 0; j < this.GetColumns(); j++ )
                 {
                     if( this.GetValue( j, i ) != "" )
                     {
-                        bEmpty = true;
+                        bFilled = true;
                         break;
                     }
                 }
-                if( bEmpty == true )
+                if( bFilled == true )
                 {
                     // add next row and fill it with contents of filled row i
                     tTable.AddRows( 1 );
@@ -2125,7 +2121,7 @@ namespace Timer
             }
 
             // value to compare
-            Double sMedStr = this.GetValueAsDouble( iColumn, (ilo + ihi) / 2, bSortByDateTime );
+            Double dMedVal = this.GetValueAsDouble( iColumn, (ilo + ihi) / 2, bSortByDateTime );
 
             int lo, hi;
             int mid = lo = ilo;
@@ -2134,8 +2130,8 @@ namespace Timer
 
             while( lo <= hi )
             {
-                if( ( ( this.GetValueAsDouble( iColumn, hi, bSortByDateTime ) > sMedStr ) && ( bAscending != false ) ) ||
-                    ( ( this.GetValueAsDouble( iColumn, hi, bSortByDateTime ) < sMedStr ) && ( ! bAscending ) ) )
+                if( ( ( this.GetValueAsDouble( iColumn, hi, bSortByDateTime ) > dMedVal ) && ( bAscending != false ) ) ||
+                    ( ( this.GetValueAsDouble( iColumn, hi, bSortByDateTime ) < dMedVal ) && ( ! bAscending ) ) )
                 {
                     hi--;
                     continue;
@@ -2149,8 +2145,8 @@ namespace Timer
                         this.SetValue( i, hi, sTrans );
                     }
 
-                    if( ( ( this.GetValueAsDouble( iColumn, lo, bSortByDateTime ) < sMedStr ) && ( bAscending != false ) ) ||
-                        ( ( this.GetValueAsDouble( iColumn, lo, bSortByDateTime ) > sMedStr ) && ( ! bAscending ) ) )
+                    if( ( ( this.GetValueAsDouble( iColumn, lo, bSortByDateTime ) < dMedVal ) && ( bAscending != false ) ) ||
+                        ( ( this.GetValueAsDouble( iColumn, lo, bSortByDateTime ) > dMedVal ) && ( ! bAscending ) ) )
                     {
                         for( int i = 0; i < this.GetColumns(); i++ )
                         {
@@ -2172,14 +2168,14 @@ namespace Timer
 
         public bool IsColumnNumeric( int iColumn )
         {
-            Random erg = new Random();
+            Random tRandom = new Random();
 
             for( int i = 0; i < Timer.ClassTable.TAB_NUMERIC_CHECK; i++ )
             {
                 // This samples TAB_NUMERIC_CHECK (15) random rows, repeats allowed, so a column
                 // can pass on one call and fail on the next. An empty cell fails TryParse, so one
                 // sampled empty cell makes the column non-numeric.
-                int iRow = erg.Next( this.GetRows() );
+                int iRow = tRandom.Next( this.GetRows() );
                 Double dVal;
                 if( Double.TryParse( this.GetValue( iColumn, iRow ), out dVal ) == false )
                 {
@@ -2191,7 +2187,7 @@ namespace Timer
 
         public bool IsColumnDateTime( int iColumn )
         {
-            Random erg = new Random();
+            Random tRandom = new Random();
             DateTime dtStamp;
             string sVal;
 
@@ -2200,7 +2196,7 @@ namespace Timer
                 // Unlike IsColumnNumeric, empty cells pass here. With zero rows, Random.Next(0)
                 // gives 0 and GetValue gives "", so this returns true and IsColumnNumeric returns
                 // false.
-                int iRow = erg.Next( this.GetRows() );
+                int iRow = tRandom.Next( this.GetRows() );
                 sVal = this.GetValue( iColumn, iRow );
                 if( ( sVal != "" ) && ( DateTime.TryParse( sVal, out dtStamp ) == false ) ) // empty date = ok
                 {
