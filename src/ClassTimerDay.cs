@@ -80,8 +80,8 @@ namespace Timer
             sTemp += m_sDate + CTDAY_CLIPBOARD_SEPARATOR;
             sTemp += m_sBegin + CTDAY_CLIPBOARD_SEPARATOR;
             for (int Temp = 0; Temp < m_tBreaks.GetRows(); Temp++) {
-                sTemp += m_tBreaks.GetValue(0, Temp) + CTDAY_CLIPBOARD_BREAK;
-                sTemp += m_tBreaks.GetValue(1, Temp);
+                sTemp += m_tBreaks.GetValue(CTDAY_COL_BREAK, Temp) + CTDAY_CLIPBOARD_BREAK;
+                sTemp += m_tBreaks.GetValue(CTDAY_COL_BREAK_USED, Temp);
                 if (Temp < (m_tBreaks.GetRows() - 1))
                     sTemp += CTDAY_CLIPBOARD_BREAK_SEPARATOR;
             }
@@ -263,17 +263,17 @@ namespace Timer
             m_sFirstBreak = "";
         }
         public string GetBreak(int iIndex) {
-            return m_tBreaks.GetValue(0, iIndex);
+            return m_tBreaks.GetValue(CTDAY_COL_BREAK, iIndex);
         }
         /// <summary>
         /// Anything other than "0", including null, reports the break as used.
         /// </summary>
         public string GetBreakUsage(int iIndex) {
-            string sValue = m_tBreaks.GetValue(1, iIndex);
-            if (sValue != null && sValue.Equals("0"))
-                return "0";
+            string sValue = m_tBreaks.GetValue(CTDAY_COL_BREAK_USED, iIndex);
+            if (sValue != null && sValue.Equals(ClassTimerFile.CTIM_NOTUSEBREAK))
+                return ClassTimerFile.CTIM_NOTUSEBREAK;
             else
-                return "1";
+                return ClassTimerFile.CTIM_USEBREAK;
         }
         public int GetNumBreaks() {
             return m_tBreaks.GetRows();
