@@ -792,12 +792,9 @@ namespace Timer
 		/// <returns>String with workingtime overhead (format HH:MM).</returns>
 		public string GetMonthWorkOver()
 		{
-			string sWorkHours = GetMonthWork();
-			string sShouldWork = GetShouldWork();
-
 			// bAllowAdd is false, so being under the target gives a negative value such as
 			// "-05:30".
-			return SubStrTime(sWorkHours, sShouldWork, false);
+			return SubStrTime(GetMonthWork(), GetShouldWork(), false);
 		}
 
 		/// <summary>
@@ -854,8 +851,8 @@ namespace Timer
 		{
 			ClassTable tTable = new ClassTable(GetCharset());
 			string sTest;
-			string sHash;
-			ClassBlowfish bfLowFish = new ClassBlowfish();
+			string sWriteData;
+			ClassBlowfish tBlowfish = new ClassBlowfish();
 			byte[] baBytes = null;
 
             bool ret = false;
@@ -890,7 +887,7 @@ namespace Timer
 						switch(j)
 						{
 							case 0:
-								tTable.SetValue(j, i, GetCell(0, i));
+								tTable.SetValue(j, i, GetCell(CTIM_COLUMN_DATE, i));
 								break;
 							case 1:
 								tTable.SetValue(j, i, GetCell(CTIM_COLUMN_BEGIN, i));
@@ -936,11 +933,11 @@ namespace Timer
 				}
 				else
 				{
-					sHash = tTable.SaveToString();
-					if (sHash != null && sHash.Length > 0)
+					sWriteData = tTable.SaveToString();
+					if (sWriteData != null && sWriteData.Length > 0)
 					{
-						baBytes = Encoding.GetEncoding(GetCharset()).GetBytes(sHash);
-						ret = bfLowFish.EncodeStreamToFile(baBytes, sFileName, sTest);
+						baBytes = Encoding.GetEncoding(GetCharset()).GetBytes(sWriteData);
+						ret = tBlowfish.EncodeStreamToFile(baBytes, sFileName, sTest);
 					}
 				}
 
@@ -1171,7 +1168,7 @@ namespace Timer
 						switch(j)
 						{
 							case 0:
-								SetCell(0, i, sValue);
+								SetCell(CTIM_COLUMN_DATE, i, sValue);
 								break;
 							case 1:
 								SetCell(CTIM_COLUMN_BEGIN, i, sValue);
@@ -1247,17 +1244,17 @@ namespace Timer
 		/// <returns>true if file could be loaded successfully, false otherwise</returns>
 		private bool LoadTimerDataWithPassword(string sFileName, string sPassword, ref ClassTable tTable)
 		{
-			ClassBlowfish bfLowFish = new ClassBlowfish();
+			ClassBlowfish tBlowfish = new ClassBlowfish();
 			string sReadData;
 			byte[] baBytes = null;
 
 			// read file with password and decrypt
 			long lFileSize = new System.IO.FileInfo(sFileName).Length;
-			// The buffer size comes from bfLowFish for the file length, and the decoded bytes are
+			// The buffer size comes from tBlowfish for the file length, and the decoded bytes are
 			// read with the current charset. A false result from LoadFromString is what the caller
 			// treats as a wrong password.
-			baBytes = new byte[bfLowFish.GetOutputLength((int)lFileSize)];
-			bfLowFish.DecodeFileToStream(sFileName, ref baBytes, sPassword);
+			baBytes = new byte[tBlowfish.GetOutputLength((int)lFileSize)];
+			tBlowfish.DecodeFileToStream(sFileName, ref baBytes, sPassword);
 			sReadData = Encoding.GetEncoding(GetCharset()).GetString(baBytes);
 			
 			// parse values to members
@@ -1961,7 +1958,7 @@ namespace Timer
 				for (int i = iBegin; i <= iEnd; i++)
 				{
 					// Only "0" marks an unused break; empty or null usage counts as used.
-					if (GetCell(CTIM_COLUMN_USEBREAK, i) != null && GetCell(CTIM_COLUMN_USEBREAK, i).Equals("0"))
+					if (GetCell(CTIM_COLUMN_USEBREAK, i) != null && GetCell(CTIM_COLUMN_USEBREAK, i).Equals(CTIM_NOTUSEBREAK))
 					{
 						tDay.AddBreak(GetCell(CTIM_COLUMN_BREAK, i), false, m_bIsShrinked);
 					}
@@ -2135,10 +2132,10 @@ namespace Timer
 		/// <returns>String with topped time (format HH:MM).</returns>
 		public string AddStrTime(string sBegin, string sEnd)
 		{
+			int iMinute1 = 0;
+			int iMinute2 = 0;
 			int iHour1 = 0;
 			int iHour2 = 0;
-			int iTemp1 = 0;
-			int iTemp2 = 0;
 
 			if (sBegin == null || sBegin.Length == 0)
 			{
@@ -2152,24 +2149,24 @@ namespace Timer
 			// A negative hour part makes the minutes negative too, so "-01:30" counts as -90
 			// minutes. Example: "07:45" plus "01:30" is 465 + 90 = 555 minutes, printed "09:15".
 			// Null or empty inputs count as "00:00".
-			TimeToInt(sBegin, ref iTemp1, ref iHour1);
-			if (iTemp1 < 0)
+			TimeToInt(sBegin, ref iHour1, ref iMinute1);
+			if (iHour1 < 0)
 			{
-				iHour1 *= -1;
+				iMinute1 *= -1;
 			}
-			TimeToInt(sEnd, ref iTemp2, ref iHour2);
-			if (iTemp2 < 0)
+			TimeToInt(sEnd, ref iHour2, ref iMinute2);
+			if (iHour2 < 0)
 			{
-				iHour2 *= -1;
+				iMinute2 *= -1;
 			}
-			iHour1 = iHour1 + (60 * iTemp1);
-			iHour2 = iHour2 + (60 * iTemp2);
-			iHour1 += iHour2;
+			iMinute1 = iMinute1 + (60 * iHour1);
+			iMinute2 = iMinute2 + (60 * iHour2);
+			iMinute1 += iMinute2;
 
-			iTemp2 = iHour1 / 60;
-			iHour2 = iHour1 - (60 * iTemp2);
+			iHour2 = iMinute1 / 60;
+			iMinute2 = iMinute1 - (60 * iHour2);
 
-			return IntToTime(iTemp2, iHour2);
+			return IntToTime(iHour2, iMinute2);
 		}
 
 		/// <summary>
@@ -2181,10 +2178,10 @@ namespace Timer
 		/// <returns>String with substracted time (format HH:MM).</returns>
 		public string SubStrTime(string sBegin, string sEnd, bool bAllowAdd)
 		{
+			int iMinute1 = 0;
+			int iMinute2 = 0;
 			int iHour1 = 0;
 			int iHour2 = 0;
-			int iTemp1 = 0;
-			int iTemp2 = 0;
 
 			if (sBegin == null || sBegin.Length == 0)
 			{
@@ -2195,39 +2192,39 @@ namespace Timer
 				sEnd = ClassTimerFile.CTIM_ZERODEFAULT;
 			}
 
-			TimeToInt(sBegin, ref iTemp1, ref iHour1);
-			if (iTemp1 < 0)
+			TimeToInt(sBegin, ref iHour1, ref iMinute1);
+			if (iHour1 < 0)
 			{
-				iHour1 *= -1;
+				iMinute1 *= -1;
 			}
-			TimeToInt(sEnd, ref iTemp2, ref iHour2);
-			if (iTemp2 < 0)
+			TimeToInt(sEnd, ref iHour2, ref iMinute2);
+			if (iHour2 < 0)
 			{
-				iHour2 *= -1;
+				iMinute2 *= -1;
 			}
 			// The 24-hour wrap compares only the hours. With bAllowAdd, "01:00" minus "23:00"
 			// gives 25:00 - 23:00 = "02:00", while "08:10" minus "08:40" gives "-00:30" even with
 			// bAllowAdd.
-			if (iTemp1 < iTemp2)
+			if (iHour1 < iHour2)
 			{
 				if (bAllowAdd)
 				{
-					iTemp1 += 24;
+					iHour1 += 24;
 				}
 			}
-			iHour1 = iHour1 + (60 * iTemp1);
-			if (iHour2 < 0)
+			iMinute1 = iMinute1 + (60 * iHour1);
+			if (iMinute2 < 0)
 			{
-				iHour2 = iHour2 * (-1);
+				iMinute2 = iMinute2 * (-1);
 			}
-			iHour2 = iHour2 + (60 * iTemp2);
-			iHour1 -=  iHour2;
+			iMinute2 = iMinute2 + (60 * iHour2);
+			iMinute1 -=  iMinute2;
 
 			// Integer division truncates toward zero, so hours and minutes share the sign: -90
 			// minutes gives -1 and -30, printed "-01:30".
-			iTemp2 = iHour1 / 60;
-			iHour2 = iHour1 - (60 * iTemp2);
-			return IntToTime(iTemp2, iHour2);
+			iHour2 = iMinute1 / 60;
+			iMinute2 = iMinute1 - (60 * iHour2);
+			return IntToTime(iHour2, iMinute2);
 		}
 
 		/// <summary>
@@ -2518,7 +2515,7 @@ namespace Timer
 			{
 				sValue = GetValue(CTIM_COLUMN_BREAK, i);
 				bUsed = (GetCell(CTIM_COLUMN_USEBREAK, i) != null && 
-					!GetCell(CTIM_COLUMN_USEBREAK, i).Equals("0"));
+					!GetCell(CTIM_COLUMN_USEBREAK, i).Equals(CTIM_NOTUSEBREAK));
 				// Unused breaks enter sBreakTotal only. Special-day entries count as the day's
 				// full break target.
 				if (sValue == null || sValue.Length == 0 || !IsBreakFilled(sValue))
@@ -2766,9 +2763,9 @@ namespace Timer
 			
 			// check if object is made for actual month first
 			string sMonth = GetValue(0, 1);
-			// The check uses CTIM_COLUMN_DAYWORK, whose value 10 equals the length of a full date,
-			// so short dates fail here. Only the month digits are compared with the current month.
-			if (sMonth == null || sMonth.Length != CTIM_COLUMN_DAYWORK)
+			// Short dates fail the length check here. Only the month digits are compared with the
+			// current month.
+			if (sMonth == null || sMonth.Length != CTIM_DATE_LENGTH)
 			{
 				return false;
 			}
@@ -2986,7 +2983,7 @@ namespace Timer
 			int iHours = 0;
 			int iMinutes = 0;
 			TimeToInt(sTime, ref iHours, ref iMinutes); // get concise integer value of time first
-			return ((double) iHours + ((double) iMinutes / (double) 60.0)) * dHourSalary;
+			return ((double) iHours + ((double) iMinutes / 60.0)) * dHourSalary;
 		}
 
 		/// <summary>
@@ -3346,7 +3343,7 @@ namespace Timer
 								// Unused breaks still enter the day total, which is subtracted
 								// from the work time below.
 								if (GetCell(CTIM_COLUMN_USEBREAK, iDay) == null || GetCell(CTIM_COLUMN_USEBREAK, iDay).Length == 0 || 
-									!GetCell(CTIM_COLUMN_USEBREAK, iDay).Equals("0"))
+									!GetCell(CTIM_COLUMN_USEBREAK, iDay).Equals(CTIM_NOTUSEBREAK))
 								{
 									sDayBreakUsed = AddStrTime(sDayBreakUsed, sBreak); // total of used breaks of the day
 									// Today's used breaks are skipped here while the day is
@@ -3669,7 +3666,7 @@ namespace Timer
 		private int GetWeekDay(string sDate)
 		{
 			DateTime dtHelp;
-			Calendar now = DateTimeFormatInfo.CurrentInfo.Calendar;
+			Calendar calendar = DateTimeFormatInfo.CurrentInfo.Calendar;
 			int iYear = 0;
 			int iMonth = 0;
 			int iDay = 0;
@@ -3681,7 +3678,7 @@ namespace Timer
 			dtHelp = new DateTime(iYear, iMonth, iDay);
 			// DayOfWeek counts Sunday as 0; it is moved to 7 so weeks run from Monday 1 to Sunday
 			// 7. Dates not in full form give -1.
-			iWeek = (int) now.GetDayOfWeek(dtHelp);
+			iWeek = (int) calendar.GetDayOfWeek(dtHelp);
 			if (iWeek == 0)
 			{
 				iWeek = 7;
