@@ -239,7 +239,7 @@ namespace Timer
         public static string TIMER_WORKMINUTES_DEF = @"0";
         public static string TIMER_BREAKHOURS_DEF = @"1";
         public static string TIMER_BREAKMINUTES_DEF = @"0";
-        public static string TIMER_SALRAY_DEF = @"15,00";
+        public static string TIMER_SALARY_DEF = @"15,00";
         public static string TIMER_CURRENCY_DEF = @"Eur";
         public static string TIMER_DEFPORTABLE_SAVEPATH = @"Timer_files" + Path.DirectorySeparatorChar;
 
@@ -364,7 +364,7 @@ namespace Timer
         
         /* Salary settings */
         public bool m_bNoSeconds;
-        public bool m_bInidivdualDaySettings;
+        public bool m_bIndividualDaySettings;
         public bool m_bUseSalary;
         
         /* User interface settings */
@@ -427,7 +427,7 @@ namespace Timer
 
             m_sDateFormat = ClassTimerFile.CTIM_DATEFORMAT_INTERNAL;
             m_sTimeFormat = ClassTimerFile.CTIM_TIMEFORMAT_INTERNAL;
-            m_sSalary = TIMER_SALRAY_DEF;
+            m_sSalary = TIMER_SALARY_DEF;
             m_sCurrency = TIMER_CURRENCY_DEF;
             m_sSalaryFormat = ClassTimerFile.CTIM_SALARYFORMAT_INTERNAL;
             m_sStatusTimeFormat = TIMER_DATETIME_FORMAT;
@@ -460,7 +460,7 @@ namespace Timer
             m_bBreakOvertimeHidePositive = false;
             
             m_bNoSeconds = false;
-            m_bInidivdualDaySettings = true;
+            m_bIndividualDaySettings = true;
             m_bUseSalary = false;
             m_bAutosizeColumns = true;
             m_bShowTabfolders = true;
@@ -537,7 +537,7 @@ namespace Timer
 
                 // Day settings
                 tInit.EntryAddBool("NoSeconds", m_bNoSeconds);
-                tInit.EntryAddBool("IndividualDaySettings", m_bInidivdualDaySettings);
+                tInit.EntryAddBool("IndividualDaySettings", m_bIndividualDaySettings);
                 
                 // Online settings
                 tInit.EntryAddBool("OnlineMode", m_bOnlineMode);
@@ -640,13 +640,13 @@ namespace Timer
                 m_sDateFormat = tInit.EntryGetString("DateFormat", ClassTimerFile.CTIM_DATEFORMAT_INTERNAL);
                 m_sTimeFormat = tInit.EntryGetString("TimeFormat", ClassTimerFile.CTIM_TIMEFORMAT_INTERNAL);
                 m_bUseSalary = tInit.EntryGetBool("UseSalary", false);
-                m_sSalary = tInit.EntryGetString("Salary", TIMER_SALRAY_DEF);
+                m_sSalary = tInit.EntryGetString("Salary", TIMER_SALARY_DEF);
                 m_sCurrency = tInit.EntryGetString("Currency", TIMER_CURRENCY_DEF);
                 m_sSalaryFormat = tInit.EntryGetString("SalaryFormat", ClassTimerFile.CTIM_SALARYFORMAT_INTERNAL);
 
                 // Day settings
                 m_bNoSeconds = tInit.EntryGetBool("NoSeconds", false);
-                m_bInidivdualDaySettings = tInit.EntryGetBool("IndividualDaySettings", false);
+                m_bIndividualDaySettings = tInit.EntryGetBool("IndividualDaySettings", false);
                 
                 // Online settings
                 m_bOnlineMode = tInit.EntryGetBool("OnlineMode", true);
@@ -937,8 +937,7 @@ namespace Timer
         {
             try
             {
-                Font tFont = new Font(sName, fSize);
-                return tFont;
+                return new Font(sName, fSize);
             }
             catch (Exception)
             {}
@@ -994,8 +993,7 @@ namespace Timer
                 catch (Exception)
                 {}
             }
-            bool bResult = (sCompare == EncryptedPassword);
-            return bResult;
+            return (sCompare == EncryptedPassword);
         }
         
         public bool IsNonWindowsSystem()

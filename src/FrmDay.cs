@@ -79,7 +79,7 @@ namespace Timer
 					}
 				}
 			}
-			if (!m_tOptions.m_bInidivdualDaySettings) {
+			if (!m_tOptions.m_bIndividualDaySettings) {
 				LblDayWork.Visible					= false;
 				m_taDayWork[0].Parent.Visible		= false;
 				LblDayBreak.Visible					= false;
@@ -184,7 +184,7 @@ namespace Timer
 		{
 			string sTime = m_tTimerFile.CombineTime(taTime[0].Text.Trim(), taTime[1].Text.Trim(),
 				(taTime.Length > 2) ? taTime[2].Text.Trim() : "", true);
-			return (taTime.Length > 2 || sTime == "") ? sTime : sTime.Substring(0, 5);
+			return (taTime.Length > 2 || sTime == "") ? sTime : sTime.Substring(0, ClassTimerFile.CTIM_TIME_LENGTH_SHRINKED);
 		}
 
 		// A special day, a finished break "HH:mm:ss-HH:mm:ss", a running break "HH:mm:ss" or "".
