@@ -39,18 +39,17 @@ namespace Timer
         public string LoadPasswordFile(string sFileName)
         {
             string sReturn = "";
-            byte[] cFileSize = new byte[0];
+            byte[] cFileData = new byte[0];
             System.Text.Encoding oCoding = System.Text.Encoding.GetEncoding(GetCharset());
             if (!System.IO.File.Exists(sFileName))
                 return "";
             try
             {
-                long lFileSize = new System.IO.FileInfo(sFileName).Length;
                 ClassBlowfish oBlowfish = new ClassBlowfish();
                 oBlowfish.SetEncodingCharSet(GetCharset());
 
-                oBlowfish.DecodeFileToStream(sFileName, ref cFileSize, ClassPasswordGenerator.PASSGEN_FILEPASSWORD);
-                sReturn = oCoding.GetString(cFileSize);
+                oBlowfish.DecodeFileToStream(sFileName, ref cFileData, ClassPasswordGenerator.PASSGEN_FILEPASSWORD);
+                sReturn = oCoding.GetString(cFileData);
                 sReturn = sReturn.TrimEnd('\0');
             }
             catch (System.Exception)
@@ -102,7 +101,7 @@ namespace Timer
         {
             System.Collections.Generic.List<string> oList = new System.Collections.Generic.List<string>();
             string sPassword = "";
-            int iRandomNumber = 0;
+            int iTries = 0;
 
             if (iAmount <= 0)
                 iAmount = 1;
@@ -112,12 +111,12 @@ namespace Timer
             while (oList.Count < iAmount)
             {
                 sPassword = GeneratePassword(sAllowedCharacters, iLength);
-                iRandomNumber = 0;
+                iTries = 0;
                 while (oList.Contains(sPassword))
                 {
                     sPassword = GeneratePassword(sAllowedCharacters, iLength);
-                    iRandomNumber++;
-                    if (iRandomNumber > ClassPasswordGenerator.PASSGEN_MAXGENERATIONTRIES)
+                    iTries++;
+                    if (iTries > ClassPasswordGenerator.PASSGEN_MAXGENERATIONTRIES)
                         return oList;
                 }
                 oList.Add(sPassword);
@@ -169,7 +168,7 @@ namespace Timer
         {
             System.Collections.Generic.List<string> oList = new System.Collections.Generic.List<string>();
             string sPassword = "";
-            int iRandomNumber = 0;
+            int iTries = 0;
 
             if (iAmount <= 0)
                 iAmount = 1;
@@ -179,12 +178,12 @@ namespace Timer
             while (oList.Count < iAmount)
             {
                 sPassword = GeneratePassword(sUpperCase, bUseUpperCase, sLowerCase, bUseLowerCase, sNumber, bUseNumber, sSpecial, bUseSpecial, iLength);
-                iRandomNumber = 0;
+                iTries = 0;
                 while (oList.Contains(sPassword))
                 {
                     sPassword = GeneratePassword(sUpperCase, bUseUpperCase, sLowerCase, bUseLowerCase, sNumber, bUseNumber, sSpecial, bUseSpecial, iLength);
-                    iRandomNumber++;
-                    if (iRandomNumber > ClassPasswordGenerator.PASSGEN_MAXGENERATIONTRIES)
+                    iTries++;
+                    if (iTries > ClassPasswordGenerator.PASSGEN_MAXGENERATIONTRIES)
                         return oList;
                 }
                 oList.Add(sPassword);
@@ -254,7 +253,7 @@ namespace Timer
                 oCheckList.Add(PasswordCheck.NumbersMissing);
             if (!CheckPassword(sPassword, ClassPasswordGenerator.PASSGEN_PASSWORD_CHECK_SPECIAL))
                 oCheckList.Add(PasswordCheck.SpecialMissing);
-            if (sPassword == null || sPassword == "" || sPassword.Length < 8)
+            if (sPassword == null || sPassword == "" || sPassword.Length < ClassPasswordGenerator.PASSGEN_PASSWORD_MINLENGTH)
                 oCheckList.Add(PasswordCheck.TooShort);
 
             if (oCheckList.Count == 0)

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace Timer
 {
     //
-    // PassWOrd
+    // Password
     //
     public partial class FrmPassword : Form
     {
@@ -215,7 +215,7 @@ namespace Timer
             string sMessage = m_sMSecurityCheck + ":" + ClassOptions.TIMER_LINEFEED;
 
             // Passwort prüfen
-            tPasswordCheckList = tPasswordGenerator.CheckPassword(EdtPassword.Text, m_tOptions.m_sGeneratorUppercase, m_tOptions.m_sGeneratorLowercase, m_tOptions.m_sGeneratorNumbers, m_tOptions.m_sGeneratorSpecial, 8);
+            tPasswordCheckList = tPasswordGenerator.CheckPassword(EdtPassword.Text, m_tOptions.m_sGeneratorUppercase, m_tOptions.m_sGeneratorLowercase, m_tOptions.m_sGeneratorNumbers, m_tOptions.m_sGeneratorSpecial, ClassPasswordGenerator.PASSGEN_PASSWORD_MINLENGTH);
             for (int i=0; i<tPasswordCheckList.Count; i++)
             {
                 switch (tPasswordCheckList[i])
