@@ -362,7 +362,7 @@ namespace Timer
 				return;
 			}
 			if (!e.Control && e.Shift) {
-				if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Enter) {
+				if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Return) {
 					LisTime_DoubleClick(sender, e);
 					return;
 				}
@@ -643,14 +643,14 @@ namespace Timer
 				string sPath;
 				string sBase		= Path.GetFileNameWithoutExtension(m_sFileName);
 				string sExt;
-				string sPathNew		= Path.GetDirectoryName(m_sFileName);
+				string sDir		= Path.GetDirectoryName(m_sFileName);
 
-				sPathNew			= m_tOptions.AddPathSeparator(sPathNew);
+				sDir				= m_tOptions.AddPathSeparator(sDir);
 				sExt				= Path.GetExtension(m_sFileName);
 				// The backup goes next to the file as base name, timestamp and extension. For
-				// example, "month.tim" becomes "month", then the TIMER_DATETIME_BACKUP text, then
-				// ".tim".
-				sPath				= sPathNew
+				// example, "month.atf" becomes "month", then the TIMER_DATETIME_BACKUP text, then
+				// ".atf".
+				sPath				= sDir
 										+ sBase
 										+ DateTime.Now.ToString(ClassOptions.TIMER_DATETIME_BACKUP)
 										+ sExt;
@@ -1090,11 +1090,11 @@ namespace Timer
 
 		private bool PerformGotoToday()
 		{
-			int iDay    = -1;
-			int iMonth  = -1;
+			int iBegin  = -1;
+			int iEnd    = -1;
 			string sDate= "";
 
-			if (m_tTimerFile.GetToday(ref iDay, ref iMonth, ref sDate))	{
+			if (m_tTimerFile.GetToday(ref iBegin, ref iEnd, ref sDate))	{
 				SelectDateInListView(sDate);
 				return true;
 			}
@@ -1105,14 +1105,14 @@ namespace Timer
 		private bool PerformCheckToday()
 		{
 			string sDate		= "";
-			string sDayType		= "";
+			string sSalary		= "";
 			int iBegin			= -1;
 			int iEnd			= -1;
 
 			// When today has no values in the file, both alerts are marked acknowledged so nothing
 			// pops up for a day that is not tracked.
 			if (!m_tTimerFile.GetTodayValues(ref sDate, ref m_sTodayWork, ref m_sTodayBreak,
-				ref m_sTodayWorkOver, ref m_sTodayBreakOver, ref sDayType, ref iBegin, ref iEnd))
+				ref m_sTodayWorkOver, ref m_sTodayBreakOver, ref sSalary, ref iBegin, ref iEnd))
 			{
 				m_bBreakOverAcknowledged = true;
 				m_bWorkOverAcknowledged = true;
@@ -1436,33 +1436,33 @@ namespace Timer
 			int iHolidaysByLand	= 0;
 			int iRemaining		= 0;
 
-			string sRows;
+			string sCell;
 			string sRemainingValue;
-			// Row 0 is skipped, as in FillListView. A day counts as worked when its column 2 is
-			// not empty.
+			// Row 0 is skipped, as in FillListView. A day counts as worked when its begin column
+			// is not empty.
 			for (int iRow = 1; iRow < m_tTimerFile.GetRows(); iRow++) {
-				sRows = m_tTimerFile.GetCell(2, iRow);
-				if (sRows != "") {
+				sCell = m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_BEGIN, iRow);
+				if (sCell != "") {
 					iDays++;
 				}
-				// Special days are recognized by comparing column 3 with the localized labels
-				// padded in SetLanguage. Changing those language strings therefore changes which
-				// days are counted.
-				sRows = m_tTimerFile.GetCell(3, iRow);
-				if (m_tTimerFile.IsSpecialDay(sRows)) {
-					if (sRows == m_sMHoliday) {
+				// Special days are recognized by comparing the break column with the localized
+				// labels padded in SetLanguage. Changing those language strings therefore changes
+				// which days are counted.
+				sCell = m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_BREAK, iRow);
+				if (m_tTimerFile.IsSpecialDay(sCell)) {
+					if (sCell == m_sMHoliday) {
 						iHolidays++;
-					} else if (sRows == m_sMIllness) {
+					} else if (sCell == m_sMIllness) {
 						iIllness++;
-					} else if (sRows == m_sMFlexitime) {
+					} else if (sCell == m_sMFlexitime) {
 						iFlexitime++;
-					} else if (sRows == m_sMHolidayByLand) {
+					} else if (sCell == m_sMHolidayByLand) {
 						iHolidaysByLand++;
 					}
 				}
 			}
 			LblDaysValue.Text	= iDays.ToString();
-			sRows	= iHolidays.ToString();
+			sCell	= iHolidays.ToString();
 			sRemainingValue = m_tTimerFile.GetRemainingHolidays();
 			// A positive remaining-vacation value is shown after the count minus the vacation days
 			// taken. For example, remaining "30" with 4 vacation days shows "4 (26)". Zero,
@@ -1471,10 +1471,10 @@ namespace Timer
 				int.TryParse(sRemainingValue, out iRemaining);
 				if (iRemaining > 0) {
 					iRemaining -= iHolidays;
-					sRows += " (" + iRemaining.ToString() + ")";
+					sCell += " (" + iRemaining.ToString() + ")";
 				}
 			}
-			LblHolidaysValue.Text = sRows;
+			LblHolidaysValue.Text = sCell;
 
 			LblIllnessValue.Text = iIllness.ToString();
 			LblFlexitimeValue.Text = iFlexitime.ToString();
@@ -1750,7 +1750,7 @@ namespace Timer
 			int iItem		= -1;
 			for (int i = 0; i < LisTime.Items.Count; i++) {
 				if (iItem == -1) {
-					if (m_tTimerFile.GetCell(0, i + 1) == sDate) {
+					if (m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_DATE, i + 1) == sDate) {
 						iItem		= i;
 						// The old selection is cleared only when a match is found, so an unknown
 						// date keeps the current selection.
@@ -1774,11 +1774,11 @@ namespace Timer
 
 			for (int i = 0; i < LisTime.Items.Count; i++) {
 				if (LisTime.Items[i].Selected
-					&& (sTemp != m_tTimerFile.GetCell(0, i + 1)))
+					&& (sTemp != m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_DATE, i + 1)))
 				{
-					// The dates returned are the internal values from the file's column 0, in list
-					// order, not the formatted list texts.
-					sTemp = m_tTimerFile.GetCell(0, i + 1);
+					// The dates returned are the internal values from the file's date column, in
+					// list order, not the formatted list texts.
+					sTemp = m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_DATE, i + 1);
 					slSelectedDates.Add(sTemp);
 				}
 			}
@@ -1791,7 +1791,7 @@ namespace Timer
 			string sDate;
 			for (int i = 0; i < LisTime.Items.Count; i++)
 			{
-				sDate = m_tTimerFile.GetCell(0, i + 1);
+				sDate = m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_DATE, i + 1);
 				LisTime.Items[i].Selected = false;
 				for (int j = 0; j < saDates.Length; j++) {
 					if (sDate == saDates[j]) {

@@ -467,7 +467,7 @@ namespace Timer
 
     /// <summary>
     /// Copies the file beside itself, with a timestamp inserted before the extension. Example:
-    /// "Work.tmr" becomes "Work" + stamp + ".tmr". An existing copy with the same name is
+    /// "Work.atf" becomes "Work" + stamp + ".atf". An existing copy with the same name is
     /// overwritten, and any I/O error returns false.
     /// </summary>
     public bool BackupContent()
@@ -875,11 +875,11 @@ namespace Timer
     /// </summary>
     private bool PerformGotoToday()
     { // Go to todays date.
-      int iWorkingMonth = -1;
-      int iWorkingYear = -1;
+      int iBegin = -1;
+      int iEnd = -1;
       string sFileDate = "";
 
-      if (m_tTimerFile.GetToday(ref iWorkingMonth, ref iWorkingYear, ref sFileDate))
+      if (m_tTimerFile.GetToday(ref iBegin, ref iEnd, ref sFileDate))
       {
         SelectDateInListView(sFileDate);
         return true;
@@ -889,13 +889,13 @@ namespace Timer
 
     private bool PerformCheckToday()
     { // Show hint for exceeded daily work time
-      string sFileDate = "", sBegin = "";
-      int iBreakCnt = -1, iCurrentBreak = -1;
+      string sFileDate = "", sSalary = "";
+      int iBegin = -1, iEnd = -1;
 
       // When today is not in this month, both alerts are marked as acknowledged so that nothing
       // pops up for this file.
       if (!m_tTimerFile.GetTodayValues(ref sFileDate, ref m_sTodayWork, ref m_sTodayBreak,
-         ref m_sTodayWorkOver, ref m_sTodayBreakOver, ref sBegin, ref iBreakCnt, ref iCurrentBreak))
+         ref m_sTodayWorkOver, ref m_sTodayBreakOver, ref sSalary, ref iBegin, ref iEnd))
       {
         m_bBreakOverAcknowledged = true;
         m_bWorkOverAcknowledged = true;
@@ -1086,7 +1086,7 @@ namespace Timer
       ClassTimerDay tDay = new ClassTimerDay(m_tTimerFile.GetCharset());
       string sTodayDate = "", sTodayBreak = "", sTodayWork = "", sTodayWorkOver = "", sTodayBreakOver = "";
       string sDaySalary = "";
-      int iTodayBreaks = -1, iCurrentBreak = -1;
+      int iBegin = -1, iEnd = -1;
 
       m_tTimerFile.GetDay(sDate, ref tDay);
       // m_sStartDate is fixed when the window is created, so the "today" branch keeps following
@@ -1094,7 +1094,7 @@ namespace Timer
       if (sDate == m_sStartDate)
       {
         LblDay.Text = m_sMToday;
-        m_tTimerFile.GetTodayValues(ref sTodayDate, ref sTodayWork, ref sTodayBreak, ref sTodayWorkOver, ref sTodayBreakOver, ref sDaySalary, ref iTodayBreaks, ref iCurrentBreak);
+        m_tTimerFile.GetTodayValues(ref sTodayDate, ref sTodayWork, ref sTodayBreak, ref sTodayWorkOver, ref sTodayBreakOver, ref sDaySalary, ref iBegin, ref iEnd);
       }
       else
       {
@@ -1150,7 +1150,8 @@ namespace Timer
 
     /// <summary>
     /// Counts the day types over the data rows, starting at row 1 because row 0 is the header. A
-    /// non-empty column 2 counts as a day; column 3 is matched against the special-day texts.
+    /// non-empty begin column counts as a day; the break column is matched against the special-day
+    /// texts.
     /// </summary>
     private void DisplayDayCounters()
     { // Count numbers of month special days
@@ -1159,9 +1160,9 @@ namespace Timer
 
       for (int i = 1; i < m_tTimerFile.GetRows(); i++)
       {
-        sCell = m_tTimerFile.GetCell(2, i);
+        sCell = m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_BEGIN, i);
         if (sCell != "") { iDaysCnt++; }
-        sCell = m_tTimerFile.GetCell(3, i);
+        sCell = m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_BREAK, i);
         if (m_tTimerFile.IsSpecialDay(sCell))
         {
           // The comparison is exact. Translations of these texts, including their trailing spaces,
@@ -1426,29 +1427,29 @@ namespace Timer
     }
 
     /// <summary>
-    /// Matches the file's internal date in column 0, at row i + 1 because of the header row. The
+    /// Matches the file's internal date in its date column, at row i + 1 because of the header row. The
     /// old selection is cleared only when a match is found.
     /// </summary>
     private bool SelectDateInListView(string sDate)
     { // Selects Listview item containing given date.
-      int iSelectedItemCnt = -1;
+      int iItem = -1;
 
       for (int i = 0; i < LisTime.Items.Count; i++)
       {
-        if (iSelectedItemCnt == -1 && m_tTimerFile.GetCell(0, i + 1) == sDate)
+        if (iItem == -1 && m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_DATE, i + 1) == sDate)
         {
-          iSelectedItemCnt = i;
+          iItem = i;
           LisTime.SelectedItems.Clear();
           break;
         }
       }
-      if (iSelectedItemCnt != -1)
+      if (iItem != -1)
       {
-        LisTime.Items[iSelectedItemCnt].Selected = true;
-        LisTime.FocusedItem = LisTime.Items[iSelectedItemCnt];
-        LisTime.Items[iSelectedItemCnt].EnsureVisible();
+        LisTime.Items[iItem].Selected = true;
+        LisTime.FocusedItem = LisTime.Items[iItem];
+        LisTime.Items[iItem].EnsureVisible();
       }
-      return (iSelectedItemCnt != -1);
+      return (iItem != -1);
     }
 
     /// <summary>
@@ -1462,9 +1463,9 @@ namespace Timer
 
       for (int i = 0; i < LisTime.Items.Count; i++)
       {
-        if (LisTime.Items[i].Selected && sLastDate != m_tTimerFile.GetCell(0, i + 1))
+        if (LisTime.Items[i].Selected && sLastDate != m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_DATE, i + 1))
         {
-          sLastDate = m_tTimerFile.GetCell(0, i + 1);
+          sLastDate = m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_DATE, i + 1);
           tsList.Add(sLastDate);
         }
       }
@@ -1482,7 +1483,7 @@ namespace Timer
 
       for (int i = 0; i < LisTime.Items.Count; i++)
       {
-        sDate = m_tTimerFile.GetCell(0, i + 1);
+        sDate = m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_DATE, i + 1);
         LisTime.Items[i].Selected = false;
         for (int j = 0; j < saDates.Length; j++)
         {

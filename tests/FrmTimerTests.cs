@@ -216,7 +216,7 @@ namespace Timer.Tests
             ListView tList = (ListView)FrmChildTests.Get(tChild, "LisTime");
             FrmChildTests.Call(tChild, "SetSelectedDatesInListView", (object)new string[0]);
             // As a click: the first row of the day
-            tList.Items[Enumerable.Range(0, tList.Items.Count).First(i => tChild.m_tTimerFile.GetCell(0, i + 1) == saDates[2])].Selected = true;
+            tList.Items[Enumerable.Range(0, tList.Items.Count).First(i => tChild.m_tTimerFile.GetCell(ClassTimerFile.CTIM_COLUMN_DATE, i + 1) == saDates[2])].Selected = true;
             Click(tTimer, "MenCut");
             Assert.Equal(new[] { saDates[2] }, FrmChildTests.Call(tChild, "GetSelectedDatesFromListView"));
             tTimer.m_bTerminateAll = true;
