@@ -15,7 +15,7 @@ namespace Timer
         public static bool CPPRV_ADDPAGENUMBERS_DEF = false; // Skriv ut sidnummer
         public static bool CPPRV_DRAWBORDER_DEF = true; // Rita ram runt sidan och tabellen
         public static bool CPPRV_DRAWLINES_DEF = true; // Rita linjer i tabellen
-        public static double CPPRPV_FACTOR_DEF = 0.707442; // Skalfaktor för A4-sidan
+        public static double CPPRV_FACTOR_DEF = 0.707442; // Skalfaktor för A4-sidan
         /// <summary>
         /// In DrawHeader this percentage is applied to the graphic height alone.
         /// </summary>

@@ -45,7 +45,7 @@ namespace Timer
 			m_tDataTable    = tDataTable;
 			m_tSizesTable   = tSizesTable;
 			m_sTitle        = sTitle;
-			m_iPageCount    = new ClassPrintPreview(Font, (Graphics)null, 0, 0, tDataTable, tSizesTable).GetPageCount();
+			m_iPageCount    = new ClassPrintPreview(Font, null, 0, 0, tDataTable, tSizesTable).GetPageCount();
 
 			ChkPageNumbers.Checked  = ClassPrintPreview.CPPRV_ADDPAGENUMBERS_DEF;
 			ChkLines.Checked        = ClassPrintPreview.CPPRV_DRAWLINES_DEF;
@@ -78,11 +78,11 @@ namespace Timer
 		{
 			// The page keeps the proportions of an A4 sheet and fits into the surface.
 			int iHeight = PctPage.ClientSize.Height - 20;
-			int iWidth  = (int)(iHeight * ClassPrintPreview.CPPRPV_FACTOR_DEF);
+			int iWidth  = (int)(iHeight * ClassPrintPreview.CPPRV_FACTOR_DEF);
 			if (iWidth > PctPage.ClientSize.Width - 20)
 			{
 				iWidth  = PctPage.ClientSize.Width - 20;
-				iHeight = (int)(iWidth / ClassPrintPreview.CPPRPV_FACTOR_DEF);
+				iHeight = (int)(iWidth / ClassPrintPreview.CPPRV_FACTOR_DEF);
 			}
 			if (iWidth < 1 || iHeight < 1)
 			{

@@ -158,7 +158,7 @@ namespace Timer
                 lSize = tInfo.Length;
                 // Integer division rounds down, so 1536 bytes shows "1 KB (1536 bytes)" and
                 // anything under 1024 bytes shows "0 KB".
-                lSizeKB = lSize/1024;
+                lSizeKB = lSize/ClassOptions.TIMER_KB_SIZE;
                 EdtSize.Text  = lSizeKB.ToString() + " KB (" + lSize.ToString() + " bytes)";
                 EdtDate.Text = System.IO.File.GetLastWriteTime(m_sFileName).ToString("yyyy-MM-dd HH:mm:ss");
 			}

@@ -41,7 +41,7 @@ namespace Timer.Tests
             ClassTimerDay tDay = new ClassTimerDay("utf-8");
             tDay.FromClipboardText("|08:00:00|12:00:00-12:30:00,1;15:00:00-15:15:00,0|17:00:00|Kick-off|||");
             tFile.SetDay(DAY1, tDay, false);
-            tDay.FromClipboardText("||" + "Vacation".PadRight(17) + ",1||||");
+            tDay.FromClipboardText("||" + "Vacation".PadRight(ClassTimerFile.CTIM_BREAK_LENGTH) + ",1||||");
             tFile.SetDay(DAY2, tDay, false);
             tFile.Refresh(true, true, true);
             return tFile;
@@ -72,7 +72,7 @@ namespace Timer.Tests
             Assert.Equal("103,13 Eur", tFile.GetSalaryTotal());
         }
 
-        /* --- jobs --- */
+        /* --- month files: save, load, export --- */
 
         [Fact]
         public void SavedMonthLoadsWithSameDaysAndTotals()
@@ -157,7 +157,7 @@ namespace Timer.Tests
             Assert.Equal("16:00", tLoaded.GetShouldWork());
         }
 
-        /* --- rules the jobs rest on --- */
+        /* --- time sums, breaks, tables, settings, passwords, hashes --- */
 
         [Fact]
         public void TimeSums()
@@ -188,7 +188,7 @@ namespace Timer.Tests
             Assert.Equal("00:20", tFile.GetBreak("2024-02-06"));
             Assert.Equal("00:00", tFile.GetWork("2024-02-06"));
             Assert.Equal("00:45", tFile.GetBreak(DAY2));
-            Assert.True(tFile.IsSpecialDay("Vacation".PadRight(17)));
+            Assert.True(tFile.IsSpecialDay("Vacation".PadRight(ClassTimerFile.CTIM_BREAK_LENGTH)));
             Assert.False(tFile.IsSpecialDay("12:00:00-12:30:00"));
         }
 
