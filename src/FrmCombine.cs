@@ -81,7 +81,8 @@ namespace Timer
             if(LisFiles.Items.Count < 1)
 				return;
             // The first file replaces whatever m_tTimerFile held and every later file is appended
-            // to it, so list order decides the load order; only TFIL_LOADSTATE_DONE counts as success.
+            // to it, so list order decides the load order; only TFIL_LOADSTATE_DONE counts as
+            // success.
             if(ClassTimerFile.TFIL_LOADSTATE.TFIL_LOADSTATE_DONE == m_tTimerFile.LoadTimerFile(LisFiles.Items[0].SubItems[1].Text))
 				{for(int i = 1; i < LisFiles.Items.Count; ++i)
 					{if(!m_tTimerFile.AppendTimerFile(LisFiles.Items[i].SubItems[1].Text))
