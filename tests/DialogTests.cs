@@ -49,6 +49,8 @@ namespace Timer.Tests
             {
                 tPassword.SetAsChangeDialog(true);
                 tPassword.Show();
+                // a folder that exists, so no message box of Mono's about a stale last folder comes first
+                ((OpenFileDialog)FrmChildTests.Get(tPassword, "OpdFile")).InitialDirectory = Path.GetDirectoryName(sFile);
                 // the file dialog: its file name box gets the file, its Open button a click
                 Answer<Form>(tDialog => {
                     Control[] taControls = tDialog.Controls.Cast<Control>().ToArray();
