@@ -941,10 +941,6 @@ namespace Timer
 					}
 				}
 
-				if (m_bIsShrinked)
-				{
-					ShrinkGrid(false);
-				}
 				if (ret)
 				{
 					UnsetModified();
@@ -952,11 +948,14 @@ namespace Timer
 			}
 			catch(System.Exception)
 			{
+				return false;
+			}
+			finally
+			{
 				if (m_bIsShrinked)
 				{
 					ShrinkGrid(false);
 				}
-				return false;
 			}
 			return ret;
 		}
