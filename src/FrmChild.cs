@@ -267,13 +267,6 @@ namespace Timer
 							FrmMessageBox.MessageBoxButtons.MBB_YES_NO_CANCEL);
 					}
 					switch (tResult) {
-						// Cancel also clears m_bSaveAll, so a Yes to all given earlier in this
-						// close round no longer applies.
-						case FrmMessageBox.MessageBoxResult.MBR_CANCEL:
-							e.Cancel								= true;
-							m_tFormParent.m_bTerminateAllowed		= false;
-							m_tFormParent.m_bSaveAll				= false;
-							return;
 						case FrmMessageBox.MessageBoxResult.MBR_YES:
 							m_tFormParent.MenSave_Click(sender, e);
 							break;
@@ -292,9 +285,11 @@ namespace Timer
 				} else {
 					m_tFormParent.MenSave_Click(sender, e);
 				}
-				// A save that did not happen (Save As cancelled, or the save failed) keeps the
-				// window open and stops the close round, as Cancel does.
-				if (m_bIsModified && (tResult == FrmMessageBox.MessageBoxResult.MBR_YES || m_tFormParent.m_bSaveAll)) {
+				// Cancel, or a save that did not happen (Save As cancelled, or the save failed),
+				// keeps the window open and stops the close round. It also clears m_bSaveAll, so a
+				// Yes to all given earlier in this close round no longer applies.
+				if (m_bIsModified && (tResult == FrmMessageBox.MessageBoxResult.MBR_CANCEL
+					|| tResult == FrmMessageBox.MessageBoxResult.MBR_YES || m_tFormParent.m_bSaveAll)) {
 					e.Cancel								= true;
 					m_tFormParent.m_bTerminateAllowed		= false;
 					m_tFormParent.m_bSaveAll				= false;
